@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AndroidSettings : MonoBehaviour {
+    void Start() {
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        Destroy(this);
+    }
+}
