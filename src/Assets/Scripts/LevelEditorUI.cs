@@ -108,5 +108,4 @@ public partial class LevelEditorUI : MonoBehaviour {
         }
     }
 
-    private delegate void TouchDelegate();
 }

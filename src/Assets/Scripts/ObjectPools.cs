@@ -44,7 +44,7 @@ public class ObjectPools : MonoBehaviour {
 	/// A version of this function that forces initialize to be true, because when you generate a powerup from
 	/// a PolymorphNode in Editor mode, the Awake function won't be called, (and thus the pieces won't be initialized)...
 	/// </summary>
-	public static T GetPoolObject_Editor<T>() where T : PoolObject {
+	public static T GetPoolObject_Editor<T>() where T : class, PoolObject {
 		if (instance != null) {
 			T newPoolObject = null;
 			if (instance.GetPoolCount<T>() == 0) {
@@ -65,7 +65,7 @@ public class ObjectPools : MonoBehaviour {
 	/// This function creates a new object from our pool, either taken from the list or instantiated
 	/// from a prefab.
 	/// </summary>
-	public static T GetPoolObject<T>() where T : PoolObject {
+	public static T GetPoolObject<T>() where T : class, PoolObject {
 		if (instance != null) {
 			T newPoolObject = null;
 			if (instance.GetPoolCount<T>() == 0) {
