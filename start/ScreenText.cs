@@ -25,16 +25,21 @@ public static class ScreenText
 	public static IEnumerable<string> UILines()
 	{
 		Vector2 corner = ViewportCorner();
-		foreach (UIToolkit toolkit in Player.SceneObjects.Select(g => g.GetComponent<UIToolkit>()).Where(t => t != null && t.renderer.enabled))
+		// back to front: the nearer (smaller z) later
+		var shown = Player.SceneObjects.Select(g => g.GetComponent<UIToolkit>()).Where(t => t != null && t.renderer.enabled)
+			.SelectMany(t => t.Elements).Where(e => !e.hidden && e.color.a > 0.01f).OrderByDescending(e => e.position.z);
+		foreach (UIObject e in shown)
 		{
-			foreach (UIObject e in toolkit.Elements.Where(e => !e.hidden && e.color.a > 0.01f).OrderBy(e => e.position.z))
 			{
 				Rect r = e.ScreenRect;
 				float left = r.x + corner.x, top = r.y + corner.y;
 				if (left >= Screen.width || top >= Screen.height || left + r.width <= 0 || top + r.height <= 0) continue;
 				UITextInstance text = e as UITextInstance;
-				string shown = text != null ? "\"" + text.text.Replace("\n", "\\n") + "\"" : ((UISprite)e).ShownImage;
-				yield return string.Format("ui {0} {1} at {2:0},{3:0} size {4:0}x{5:0}", e.GetType().Name, shown, left, top, r.width, r.height);
+				string content = text != null ? "\"" + text.text.Replace("\n", "\\n") + "\"" : ((UISprite)e).ShownImage;
+				UISlice9 slice = e as UISlice9;
+				Color c = slice != null ? slice.CenterColor : e.color;
+				string tint = c.r + c.g + c.b > 2.9f ? "" : string.Format(" color {0:0.#},{1:0.#},{2:0.#}", c.r, c.g, c.b);
+				yield return string.Format("ui {0} {1} at {2:0},{3:0} size {4:0}x{5:0}{6}", e.GetType().Name, content, left, top, r.width, r.height, tint);
 			}
 		}
 	}
@@ -45,6 +50,13 @@ public static class ScreenText
 		{
 			Vector2 pixel = WorldToScreen(g.transform.position);
 			yield return string.Format("world {0} at {1:0.#},{2:0.#} pixel {3:0},{4:0}", g.tag, g.transform.position.x, g.transform.position.z, pixel.x, pixel.y);
+		}
+		// floating texts and the charge nodes' numbers
+		foreach (TextMesh t in Player.SceneObjects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<TextMesh>()).Where(t => t != null && t.text != ""))
+		{
+			if (t.renderer != null && t.renderer.material.color.a <= 0.01f) continue;
+			Vector2 pixel = WorldToScreen(t.transform.position);
+			yield return string.Format("world text \"{0}\" pixel {1:0},{2:0}", t.text, pixel.x, pixel.y);
 		}
 	}
 

@@ -185,7 +185,8 @@ public class UISlice9 : UITouchableSprite
 	public Action<UISlice9> onTouchDown;
 	public Action<UISlice9> onTouchUp;
 	string highlightedImage;
-	Color center = Color.white;
+	// the centre follows the element's colour until it is set on its own
+	Color? center;
 
 	UISlice9(UIToolkit toolkit, string normalImage, string highlightedImage, int xPos, int yPos, int width, int height) : base(toolkit, normalImage, xPos, yPos)
 	{
@@ -200,7 +201,17 @@ public class UISlice9 : UITouchableSprite
 
 	// the centre slice only; its alpha follows the element's
 	public void SetCenterColor(Color color) { center = color; }
-	public Color CenterColor { get { return new Color(center.r, center.g, center.b, color.a); } }
+	public Color CenterColor { get { Color c = center ?? color; return new Color(c.r, c.g, c.b, color.a); } }
+	public override Color color
+	{
+		get { return base.color; }
+		set
+		{
+			Color old = base.color;
+			if (old.r != value.r || old.g != value.g || old.b != value.b) center = null;
+			base.color = value;
+		}
+	}
 
 	public override void setSpriteImage(string imageName)
 	{

@@ -69,7 +69,7 @@ namespace UnityEngine
 			if (!types.TryGetValue(name, out t))
 			{
 				t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException x) { return x.Types.Where(y => y != null); } })
-					.FirstOrDefault(y => y.Name == name && (typeof(Component).IsAssignableFrom(y) || !typeof(Object).IsAssignableFrom(y)) && !y.IsAbstract);
+					.FirstOrDefault(y => y.Name == name && typeof(Component).IsAssignableFrom(y) && !y.IsAbstract);
 				if (t == null) throw new InvalidOperationException("prefab names an unknown type: " + name);
 				types[name] = t;
 			}

@@ -53,6 +53,7 @@ public class ToastUI : MonoBehaviour {
 		box = UISlice9.create(UI.GetToolkitWithName(TOOLKIT_NAME), "Black Square.png", "Black Square.png", 0, 0, 1, 1, 4, 4, 4, 4);
 		box.disabled = true;
 		box.hidden = true;
+		box.SetCenterColor(Color.black);
 		box.position = new Vector3(0, 0, -5);
 		for (int i = 0; i < toastTexts.Length; i++) {
 			toastTexts[i] = textFont.addTextInstance(" ", 0, 0, TextScale((ToastImpact)i));
