@@ -181,6 +181,7 @@ public class GameMenuUI : MonoBehaviour
 			CameraScript.ResetCameraZoom();
 			ExitGameMenu();
 			LevelConstructor.ClearLevel();
+			GameTracker.SetGameIsActive(false);
 			LevelSelectorUI.FadeInLevelSelector();
 			FadeOutMenuGear();
 			ConnectionDistanceUI.DisableConnectionDistanceGUI();
