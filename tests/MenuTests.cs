@@ -159,7 +159,7 @@ public class MenuTests
 		Game.Tap(LEVEL_SELECT_X, SIDE_Y, 2f);
 		Game.Tap(400, 80);
 		Assert.Contains(ScreenText.UILines(), l => l.Contains("\"Level 1-2 Not yet unlocked."));
-		Assert.False(GameTracker.GetGameIsActive());
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Node"));
 		Player.Step(5f);
 		Game.Tap(880, 320);
 		Assert.Contains(ScreenText.UILines(), l => l.Contains("\"Page 2 Not yet unlocked."));
