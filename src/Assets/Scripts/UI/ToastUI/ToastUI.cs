@@ -50,6 +50,9 @@ public class ToastUI : MonoBehaviour {
 		instance = this;
 
 		textFont = new UIText(UI.GetToolkitWithName(TOOLKIT_NAME), "Arial", "Arial.png");
+		textFont.wrapMode = UITextLineWrapMode.MinimumLength;
+		textFont.lineWrapWidth = Camera.main.pixelWidth * 0.6f;
+		textFont.alignMode = UITextAlignMode.Center;
 		box = UISlice9.create(UI.GetToolkitWithName(TOOLKIT_NAME), "Black Square.png", "Black Square.png", 0, 0, 1, 1, 4, 4, 4, 4);
 		box.disabled = true;
 		box.hidden = true;
