@@ -75,4 +75,67 @@ public class EditorTests
 		Assert.True(PredatorManager.GetAllPredators_List().Single().GetInitialNode().GetPosition_Vector2() == new Vector2(90, 50));
 		Game.NoErrors();
 	}
+
+	static Node NodeAt(float x, float z) { return NodeManager.GetNodeAtPosition(new Vector2(x, z)); }
+
+	[Fact]
+	public void E3_a_selected_node_moves_turns_changes_shape_and_is_destroyed_from_the_select_panel()
+	{
+		OpenEditor();
+		Place(LevelEditorUI.EditorTool.Node, 30, 50);
+		Game.TapWorld(30, 50);
+		Assert.True(Game.Shows("X:30"));
+		Game.Tap(184, 600);
+		Assert.True(Game.Shows("X:31"));
+		Player.FingerDown(0, new Vector2(184, 40));
+		Player.Step(1.5f);
+		Player.FingerUp(0);
+		Player.Step(0.2f);
+		Node node = NodeManager.GetAllNodes_List().Single();
+		Assert.True(node.GetPosition_Vector2().x > 33);
+		Game.Tap(840, 600);
+		Assert.Equal(Shape.Square, node.GetNodeShape());
+		Game.Tap(760, 600);
+		Assert.Equal(ClockDirection.CounterClockwise, node.GetRotationDirection());
+
+		Deselect();
+		Vector2 at = node.GetPosition_Vector2();
+		Game.DragWorld(at.x, at.y, 70, 20);
+		Assert.True(node.GetPosition_Vector2() == new Vector2(70, 20));
+		Game.Tap(920, 600);
+		Assert.Equal(0, Count("Node"));
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void E3_connections_become_permanent_teleport_nodes_pair_and_chargers_take_a_direction()
+	{
+		OpenEditor();
+		Place(LevelEditorUI.EditorTool.Node, 30, 50);
+		Place(LevelEditorUI.EditorTool.Node, 90, 50);
+		ChooseTool(LevelEditorUI.EditorTool.NodeConnection);
+		Game.DragWorld(30, 50, 90, 50);
+		Game.Tap(99, 600);
+		NodeConnection connection = NodeConnectionManager.GetAllNodeConnections_List().Single();
+		Assert.True(connection.GetPermanentConnection());
+		Deselect();
+
+		Place(LevelEditorUI.EditorTool.PositiveCharger, 30, 50);
+		Game.TapWorld(30, 50);
+		Assert.True(Game.Shows("Choose Initial Direction Node"));
+		Game.Tap(245, 600);
+		Game.TapWorld(90, 50);
+		Charger charger = ChargerManager.GetAllChargers_List().Single();
+		Assert.Equal(NodeAt(90, 50), charger.GetInitialTargetNode());
+		Deselect();
+
+		Place(LevelEditorUI.EditorTool.TeleportNode, 30, 80);
+		Place(LevelEditorUI.EditorTool.TeleportNode, 90, 80);
+		Game.TapWorld(30, 80);
+		Assert.True(Game.Shows("Pair Node"));
+		Game.Tap(533, 600);
+		Game.TapWorld(90, 80);
+		Assert.Equal(NodeAt(90, 80), ((TeleportNode)NodeAt(30, 80)).GetTeleportNode());
+		Game.NoErrors();
+	}
 }
