@@ -138,4 +138,42 @@ public class EditorTests
 		Assert.Equal(NodeAt(90, 80), ((TeleportNode)NodeAt(30, 80)).GetTeleportNode());
 		Game.NoErrors();
 	}
+
+	static void OpenLevelSettings()
+	{
+		Game.Tap(GEAR, GEAR);
+		Game.Tap(240, 560, 2f);
+	}
+
+	[Fact]
+	public void E4_level_settings_are_edited_and_errors_fixed_from_their_page()
+	{
+		OpenEditor();
+		Place(LevelEditorUI.EditorTool.TeleportNode, 30, 50);
+		OpenLevelSettings();
+		Game.Tap(643, 43);
+		Player.FinishKeyboard("My Level");
+		Game.Tap(705, 200);
+		Player.FinishKeyboard("Connect them all");
+		Player.Step(1f);
+		Game.Tap(846, 120);
+		Game.Tap(846, 280);
+		Game.Tap(846, 360);
+		Game.Tap(750, 440);
+		Assert.True(Game.Shows("My Level"));
+		Assert.True(Game.Shows("Connect them all"));
+		Assert.True(Game.Shows("101"));
+		Assert.True(Game.Shows("BottomRight"));
+		Assert.True(Game.Shows("11s"));
+		Assert.True(Game.Shows("9"));
+		Assert.True(Game.Shows("Errors Detected"));
+
+		Game.Tap(640, 598, 2f);
+		Assert.True(Game.Shows("Unpaired Teleport Node"));
+		Game.Tap(810, 200, 1f);
+		Assert.Equal(0, Count("Teleport Node"));
+		Assert.Equal(1, Count("Node"));
+		Assert.False(Game.Shows("Unpaired Teleport Node"));
+		Game.NoErrors();
+	}
 }
