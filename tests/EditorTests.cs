@@ -176,4 +176,65 @@ public class EditorTests
 		Assert.False(Game.Shows("Unpaired Teleport Node"));
 		Game.NoErrors();
 	}
+
+	static void NameLevel(string name)
+	{
+		OpenLevelSettings();
+		Game.Tap(643, 43);
+		Player.FinishKeyboard(name);
+		Player.Step(0.5f);
+	}
+
+	static void Save()
+	{
+		Game.Tap(80, 240, 1f);
+		Game.Tap(250, 240, 1f);
+		Game.Tap(GEAR, GEAR, 1f);
+	}
+
+	static Vector2[] Positions(string tag) { return GameObject.FindGameObjectsWithTag(tag).Select(g => new Vector2(g.transform.position.x, g.transform.position.z)).OrderBy(p => p.x).ToArray(); }
+
+	[Fact]
+	public void E5_levels_are_saved_started_anew_loaded_back_and_deleted()
+	{
+		OpenEditor();
+		Place(LevelEditorUI.EditorTool.Node, 30, 50);
+		Place(LevelEditorUI.EditorTool.ChargeNode, 90, 50);
+		ChooseTool(LevelEditorUI.EditorTool.NodeConnection);
+		Game.DragWorld(30, 50, 90, 50);
+		Deselect();
+		Place(LevelEditorUI.EditorTool.PositiveCharger, 30, 50);
+		Vector2[] nodes = Positions("Node");
+		NameLevel("First");
+		Save();
+		Assert.True(LevelReaderAndWriter.CheckIfLevelExists("First"));
+
+		Game.Tap(GEAR, GEAR, 2f);
+		Game.Tap(240, 80, 3f);
+		Assert.True(Game.Shows("All unsaved progress will be erased. Still start a new level?"));
+		Game.TapText("New Level");
+		Assert.Equal(0, Count("Node") + Count("Charge Node") + Count("Positive Charger"));
+		NameLevel("Second");
+		Save();
+
+		Game.Tap(GEAR, GEAR, 2f);
+		Game.Tap(80, 400, 1f);
+		Assert.True(Game.Shows("Second"));
+		Game.Tap(500, 240, 0.5f);
+		Assert.True(Game.Shows("First"));
+		Game.Tap(250, 400, 2f);
+		Assert.Equal(nodes, Positions("Node"));
+		Assert.Equal(1, Count("Charge Node"));
+		Assert.Equal(1, Count("Node Connection"));
+		Assert.Equal(NodeManager.GetNodeAtPosition(new Vector2(30, 50)), ChargerManager.GetAllChargers_List().Single().GetInitialNode());
+
+		Game.Tap(GEAR, GEAR, 2f);
+		Game.Tap(80, 400, 1f);
+		Game.Tap(740, 400, 1f);
+		Assert.Contains(ScreenText.UILines(), l => l.Contains("\"Delete level"));
+		Game.TapText("Delete");
+		Assert.False(LevelReaderAndWriter.CheckIfLevelExists("First"));
+		Assert.True(LevelReaderAndWriter.CheckIfLevelExists("Second"));
+		Game.NoErrors();
+	}
 }

@@ -59,6 +59,15 @@ public static class Game
 		Drag(a.x, a.y, b.x, b.y, wait);
 	}
 
+	// taps the middle of the text shown on screen, as a player reads and taps it
+	public static void TapText(string text, float wait = 1f)
+	{
+		string line = ScreenText.UILines().Last(l => l.Contains("\"" + text + "\""));
+		var match = System.Text.RegularExpressions.Regex.Match(line, @"at (-?[0-9]+),(-?[0-9]+) size ([0-9]+)x([0-9]+)");
+		float[] n = Enumerable.Range(1, 4).Select(i => float.Parse(match.Groups[i].Value)).ToArray();
+		Tap(n[0] + n[2] / 2, n[1] + n[3] / 2, wait);
+	}
+
 	public static bool Shows(string text) { return ScreenText.UILines().Any(l => l.Contains("\"" + text + "\"")); }
 
 	public static void NoErrors() { Assert.Empty(Player.errors); }

@@ -9,7 +9,6 @@ public class UIObject
 {
 	internal UIToolkit toolkit;
 	internal int order;
-	internal bool removed;
 	Vector3 local;
 	UIObject parent;
 	public Vector3 localScale = Vector3.one;

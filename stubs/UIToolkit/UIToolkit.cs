@@ -76,7 +76,7 @@ public class UIToolkit : MonoBehaviour
 		}
 	}
 
-	// the nearest (smallest z, then newest) visible, enabled element under the point
+	// the nearest (smallest z, then newest) visible, enabled element under the point; a fully transparent one is not seen
 	static UITouchableSprite Pick(Vector2 point)
 	{
 		UITouchableSprite best = null;
@@ -86,7 +86,7 @@ public class UIToolkit : MonoBehaviour
 			if (toolkit == null || !toolkit.Touchable) continue;
 			foreach (UITouchableSprite e in toolkit.elements.OfType<UITouchableSprite>())
 			{
-				if (e.hidden || e.disabled || e.removed || !e.hitTest(point)) continue;
+				if (e.hidden || e.disabled || e.color.a <= 0 || !e.hitTest(point)) continue;
 				if (best == null || e.position.z < best.position.z || e.position.z == best.position.z && e.order > best.order) best = e;
 			}
 		}
