@@ -237,4 +237,66 @@ public class EditorTests
 		Assert.True(LevelReaderAndWriter.CheckIfLevelExists("Second"));
 		Game.NoErrors();
 	}
+
+	// a level that the charger wins by itself: node, charge, charge node
+	static void BuildWinnableLevel()
+	{
+		Place(LevelEditorUI.EditorTool.Node, 30, 50);
+		Place(LevelEditorUI.EditorTool.ChargeNode, 90, 50);
+		Place(LevelEditorUI.EditorTool.Charge, 60, 50);
+		ChooseTool(LevelEditorUI.EditorTool.NodeConnection);
+		Game.DragWorld(30, 50, 90, 50);
+		Deselect();
+		Place(LevelEditorUI.EditorTool.PositiveCharger, 30, 50);
+		Game.TapWorld(30, 50);
+		Game.Tap(245, 600);
+		Game.TapWorld(90, 50);
+		Deselect();
+	}
+
+	[Fact]
+	public void E6_a_playtest_plays_restarts_stops_and_certifies_the_trophies_when_won()
+	{
+		OpenEditor();
+		BuildWinnableLevel();
+		OpenLevelSettings();
+		Game.Tap(320, 320, 1f);
+		Assert.True(LevelEditorUI.IsPlaytesting());
+		Assert.True(GameTracker.GetGameIsActive());
+		Player.Step(1f);
+		Vector2 moved = ChargerManager.GetAllChargers_List().Single().GetPosition_Vector2();
+		Assert.True(moved.x > 30);
+
+		Game.Tap(GEAR, GEAR, 3f);
+		Game.TapText("Restart");
+		Player.Step(1.5f);
+		Assert.True(ChargerManager.GetAllChargers_List().Single().GetPosition_Vector2().x < moved.x);
+		for (int i = 0; i < 20 && LevelEditorUI.IsPlaytesting(); i++) Player.Step(1f);
+		Assert.False(LevelEditorUI.IsPlaytesting());
+		Assert.Equal(1, Count("Charge"));
+		OpenLevelSettings();
+		Assert.False(Game.Shows("Uncertified"));
+
+		Game.Tap(320, 320, 1f);
+		Assert.True(LevelEditorUI.IsPlaytesting());
+		Game.Tap(GEAR, GEAR, 3f);
+		Game.TapText("Stop");
+		Assert.False(LevelEditorUI.IsPlaytesting());
+		Assert.Equal(1, Count("Charge"));
+		Game.NoErrors();
+	}
+
+	[Fact]
+	public void E7_main_menu_leaves_the_editor_for_the_main_menu()
+	{
+		OpenEditor();
+		Place(LevelEditorUI.EditorTool.Node, 30, 50);
+		Game.Tap(GEAR, GEAR, 1f);
+		Game.Tap(80, 560, 6f);
+		Assert.False(LevelEditorUI.IsInLevelEditor());
+		Assert.True(MainMenuUI.GetIsInMenu());
+		Assert.True(Game.Shows("Level\\nSelect"));
+		Assert.DoesNotContain(ScreenText.UILines(), l => l.Contains("Pointer.png"));
+		Game.NoErrors();
+	}
 }
