@@ -263,7 +263,7 @@ public class UIButton : UITouchableSprite
 	}
 }
 
-public enum UISliderLayout { LeftToRight, BottomToTop }
+public enum UISliderLayout { LeftToRight }
 
 // a track with a knob on it; value 0 at the left, 1 at the right
 public class UISlider : UITouchableSprite

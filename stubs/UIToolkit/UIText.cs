@@ -6,8 +6,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
-public enum UITextAlignMode { Left, Center, Right }
-public enum UITextLineWrapMode { None, MinimumLength, AlwaysHyphenate }
+public enum UITextAlignMode { Left, Center }
+public enum UITextLineWrapMode { None, MinimumLength }
 
 public class UIText
 {
@@ -103,14 +103,13 @@ public class UITextInstance : UIObject
 
 	public void setColorForAllLetters(Color color) { this.color = color; }
 
-	// a centred text's x is its centre, a right-aligned text's its right edge
+	// a centred text's x is its centre
 	protected override Vector2 Origin
 	{
 		get
 		{
 			Vector2 o = base.Origin;
 			if (align == UITextAlignMode.Center) o.x = width / 2;
-			if (align == UITextAlignMode.Right) o.x = width;
 			return o;
 		}
 	}

@@ -58,8 +58,7 @@ namespace UnityEngine
 		internal bool isAsset;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, Player.buildingAsset) { }
+		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -221,7 +220,6 @@ namespace UnityEngine
 			localScale = from.localScale;
 		}
 
-		public int childCount { get { return children.Count; } }
 		// "a/b": one direct child per segment, inactive ones included
 		public Transform Find(string path)
 		{

@@ -84,7 +84,6 @@ namespace UnityEngine
 	{
 		public float distance { get; set; }
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 	}
 
 	public static class Physics
@@ -108,7 +107,7 @@ namespace UnityEngine
 				Vector2[] shape = c.Outline(out r);
 				if (Distance(new[] { p }, shape) > r) continue;
 				float d = origin.y - c.Top;
-				if (d >= 0 && d <= distance) hits.Add(new RaycastHit { distance = d, collider = c, point = new Vector3(p.x, c.Top, p.y) });
+				if (d >= 0 && d <= distance) hits.Add(new RaycastHit { distance = d, collider = c });
 			}
 			return hits.ToArray();
 		}

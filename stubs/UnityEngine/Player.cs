@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
-		internal static bool buildingAsset;
 		internal static int frameCount;
 		static float fixedTime;
 		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
@@ -226,7 +225,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Application
@@ -242,7 +240,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogException(Exception e)
@@ -256,7 +253,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
@@ -291,7 +287,7 @@ namespace UnityEngine
 				else if (f.up) { phase = TouchPhase.Ended; f.down = false; }
 				else phase = f.position == f.shown ? TouchPhase.Stationary : TouchPhase.Moved;
 				f.shown = f.position;
-				list.Add(new Touch { fingerId = f.id, position = f.position, phase = phase });
+				list.Add(new Touch { position = f.position, phase = phase });
 			}
 			current = list.ToArray();
 		}

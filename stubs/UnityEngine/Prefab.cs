@@ -1,8 +1,7 @@
 // Stand-in for Unity's prefab and material assets: reads the plain XML files of the Resources folder.
-//   <GameObject name tag layer active position eulerAngles localScale> components and child GameObjects </GameObject>
+//   <GameObject name tag layer position eulerAngles localScale> components and child GameObjects </GameObject>
 // A component element names an engine or game type; its attributes set public fields or properties (numbers, bools,
-// strings, enums, vectors and colours as comma lists, assets by Resources name, components by path from the root);
-// a child element named after an array field lists its [Serializable] items. Not Unity's code.
+// strings, enums, vectors and colours as comma lists, assets by Resources name). Not Unity's code.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,28 +15,16 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
-		internal static GameObject Read(string file)
-		{
-			var references = new List<Action<GameObject>>();
-			bool wasBuilding = Player.buildingAsset;
-			Player.buildingAsset = true;
-			try
-			{
-				GameObject root = Build(XElement.Load(file), null, references);
-				foreach (var resolve in references) resolve(root);
-				return root;
-			}
-			finally { Player.buildingAsset = wasBuilding; }
-		}
+		internal static GameObject Read(string file) { return Build(XElement.Load(file), null); }
 
 		internal static Material ReadMaterial(string file)
 		{
 			Material m = new Material();
-			Set(m, XElement.Load(file), null);
+			Set(m, XElement.Load(file));
 			return m;
 		}
 
-		static GameObject Build(XElement e, Transform parent, List<Action<GameObject>> references)
+		static GameObject Build(XElement e, Transform parent)
 		{
 			GameObject go = new GameObject((string)e.Attribute("name") ?? "GameObject", true);
 			go.transform.SetParentRaw(parent);
@@ -47,7 +34,6 @@ namespace UnityEngine
 				{
 					case "tag": go.tag = a.Value; break;
 					case "layer": go.layer = LayerMask.NameToLayer(a.Value); break;
-					case "active": go.SetActiveRaw(bool.Parse(a.Value)); break;
 					case "position": go.transform.localPosition = (Vector3)Parse(a.Value, typeof(Vector3)); break;
 					case "eulerAngles": go.transform.eulerAngles = (Vector3)Parse(a.Value, typeof(Vector3)); break;
 					case "localScale": go.transform.localScale = (Vector3)Parse(a.Value, typeof(Vector3)); break;
@@ -55,10 +41,10 @@ namespace UnityEngine
 			}
 			foreach (XElement child in e.Elements())
 			{
-				if (child.Name.LocalName == "GameObject") { Build(child, go.transform, references); continue; }
+				if (child.Name.LocalName == "GameObject") { Build(child, go.transform); continue; }
 				Component c = (Component)Activator.CreateInstance(TypeNamed(child.Name.LocalName), true);
 				go.Attach(c);
-				Set(c, child, references);
+				Set(c, child);
 			}
 			return go;
 		}
@@ -76,40 +62,18 @@ namespace UnityEngine
 			return t;
 		}
 
-		static void Set(object target, XElement e, List<Action<GameObject>> references)
+		// public fields or properties of the attributes' names
+		static void Set(object target, XElement e)
 		{
 			Type type = target.GetType();
 			foreach (XAttribute a in e.Attributes())
 			{
-				MemberInfo member = (MemberInfo)type.GetField(a.Name.LocalName) ?? type.GetProperty(a.Name.LocalName);
-				if (member == null) throw new InvalidOperationException(type.Name + " has no field " + a.Name.LocalName);
-				Type valueType = member is FieldInfo ? ((FieldInfo)member).FieldType : ((PropertyInfo)member).PropertyType;
-				string text = a.Value;
-				if (typeof(Component).IsAssignableFrom(valueType))
-					references.Add(root => Assign(target, member, text == "." ? root.GetComponentOfType(valueType) : root.transform.Find(text).gameObject.GetComponentOfType(valueType)));
-				else
-					Assign(target, member, Parse(text, valueType));
+				FieldInfo field = type.GetField(a.Name.LocalName);
+				PropertyInfo property = type.GetProperty(a.Name.LocalName);
+				if (field != null) field.SetValue(target, Parse(a.Value, field.FieldType));
+				else if (property != null) property.SetValue(target, Parse(a.Value, property.PropertyType));
+				else throw new InvalidOperationException(type.Name + " has no field " + a.Name.LocalName);
 			}
-			foreach (XElement list in e.Elements())
-			{
-				FieldInfo f = type.GetField(list.Name.LocalName);
-				Type item = f.FieldType.GetElementType();
-				Array items = Array.CreateInstance(item, list.Elements().Count());
-				int i = 0;
-				foreach (XElement x in list.Elements())
-				{
-					object o = Activator.CreateInstance(item, true);
-					Set(o, x, references);
-					items.SetValue(o, i++);
-				}
-				f.SetValue(target, items);
-			}
-		}
-
-		static void Assign(object target, MemberInfo member, object value)
-		{
-			if (member is FieldInfo) ((FieldInfo)member).SetValue(target, value);
-			else ((PropertyInfo)member).SetValue(target, value);
 		}
 
 		static float[] Numbers(string s) { return s.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray(); }
@@ -121,11 +85,10 @@ namespace UnityEngine
 			if (t == typeof(int)) return int.Parse(s, CultureInfo.InvariantCulture);
 			if (t == typeof(float)) return float.Parse(s, CultureInfo.InvariantCulture);
 			if (t.IsEnum) return Enum.Parse(t, s);
-			float[] n;
-			if (t == typeof(Vector2)) { n = Numbers(s); return new Vector2(n[0], n[1]); }
-			if (t == typeof(Vector3)) { n = Numbers(s); return new Vector3(n[0], n[1], n[2]); }
-			if (t == typeof(Color)) { n = Numbers(s); return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1); }
 			if (typeof(Object).IsAssignableFrom(t)) return Resources.Load(s, t);
+			float[] n = Numbers(s);
+			if (t == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
+			if (t == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
 			throw new InvalidOperationException("prefab value of an unknown type: " + t.Name);
 		}
 	}
