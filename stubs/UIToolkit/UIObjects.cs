@@ -161,8 +161,20 @@ public abstract class UITouchableSprite : UISprite
 {
 	public bool disabled;
 	public bool highlighted { get; protected set; }
+	// shown while the finger is down
+	string highlightedImage;
 
-	internal UITouchableSprite(UIToolkit toolkit, string imageName, int xPos, int yPos) : base(toolkit, imageName, xPos, yPos) { }
+	internal UITouchableSprite(UIToolkit toolkit, string imageName, string highlightedImage, int xPos, int yPos) : base(toolkit, imageName, xPos, yPos)
+	{
+		this.highlightedImage = highlightedImage;
+	}
+
+	public override void setSpriteImage(string imageName)
+	{
+		if (highlightedImage == getSpriteImageName()) highlightedImage = imageName;
+		base.setSpriteImage(imageName);
+	}
+	public override string ShownImage { get { return highlighted ? highlightedImage : base.ShownImage; } }
 
 	// a point in UI pixels, origin at the top left
 	public bool hitTest(Vector2 point)
@@ -183,13 +195,11 @@ public class UISlice9 : UITouchableSprite
 {
 	public Action<UISlice9> onTouchDown;
 	public Action<UISlice9> onTouchUp;
-	string highlightedImage;
 	// the centre follows the element's colour until it is set on its own
 	Color? center;
 
-	UISlice9(UIToolkit toolkit, string normalImage, string highlightedImage, int xPos, int yPos, int width, int height) : base(toolkit, normalImage, xPos, yPos)
+	UISlice9(UIToolkit toolkit, string normalImage, string highlightedImage, int xPos, int yPos, int width, int height) : base(toolkit, normalImage, highlightedImage, xPos, yPos)
 	{
-		this.highlightedImage = highlightedImage;
 		setSize(width, height);
 	}
 
@@ -212,13 +222,6 @@ public class UISlice9 : UITouchableSprite
 		}
 	}
 
-	public override void setSpriteImage(string imageName)
-	{
-		if (highlightedImage == getSpriteImageName()) highlightedImage = imageName;
-		base.setSpriteImage(imageName);
-	}
-	public override string ShownImage { get { return highlighted ? highlightedImage : base.ShownImage; } }
-
 	internal override void TouchDown(Vector2 point)
 	{
 		base.TouchDown(point);
@@ -234,21 +237,14 @@ public class UISlice9 : UITouchableSprite
 public class UIButton : UITouchableSprite
 {
 	public Action<UIButton> onTouchDown;
-	public Action<UIButton> onTouchUp;
 	public Action<UIButton> onTouchUpInside;
-	string highlightedImage;
 
-	UIButton(UIToolkit toolkit, string normalImage, string highlightedImage, int xPos, int yPos) : base(toolkit, normalImage, xPos, yPos)
-	{
-		this.highlightedImage = highlightedImage;
-	}
+	UIButton(UIToolkit toolkit, string normalImage, string highlightedImage, int xPos, int yPos) : base(toolkit, normalImage, highlightedImage, xPos, yPos) { }
 
 	public static UIButton create(UIToolkit toolkit, string normalImage, string highlightedImage, int xPos, int yPos)
 	{
 		return new UIButton(toolkit, normalImage, highlightedImage, xPos, yPos);
 	}
-
-	public override string ShownImage { get { return highlighted ? highlightedImage : base.ShownImage; } }
 
 	internal override void TouchDown(Vector2 point)
 	{
@@ -258,7 +254,6 @@ public class UIButton : UITouchableSprite
 	internal override void TouchUp(bool inside)
 	{
 		base.TouchUp(inside);
-		if (onTouchUp != null) onTouchUp(this);
 		if (inside && onTouchUpInside != null) onTouchUpInside(this);
 	}
 }
@@ -274,7 +269,7 @@ public class UISlider : UITouchableSprite
 	readonly UISprite knob;
 	float sliderValue;
 
-	UISlider(UIToolkit toolkit, string knobImage, string trackImage, int xPos, int yPos, int depth) : base(toolkit, trackImage, xPos, yPos)
+	UISlider(UIToolkit toolkit, string knobImage, string trackImage, int xPos, int yPos, int depth) : base(toolkit, trackImage, trackImage, xPos, yPos)
 	{
 		localPosition = new Vector3(xPos, -yPos, depth);
 		knob = new UISprite(toolkit, knobImage, 0, 0);
