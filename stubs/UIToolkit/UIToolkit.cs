@@ -30,9 +30,12 @@ public class UIToolkit : MonoBehaviour
 	// the touches reach the UI before every game script
 	static UIToolkit() { Player.executionOrder[typeof(UIToolkit)] = -100; }
 
+	// a new scene's toolkits: no finger from an earlier scene is still on an element
 	void Awake()
 	{
 		if (GetComponent<Renderer>() == null) gameObject.AddComponent<MeshRenderer>();
+		touched = null;
+		lastTouchTime = -1;
 	}
 
 	internal void Add(UIObject element)
