@@ -31,15 +31,10 @@ namespace UnityEngine
 		{
 			GameObject go = original as GameObject;
 			if (go != null) return Cloner.Clone(go);
-			Component c = original as Component;
-			if (c != null)
-			{
-				GameObject clone = Cloner.Clone(c.gameObject);
-				return clone.components[c.gameObject.components.IndexOf(c)];
-			}
-			return original.CloneAsset();
+			Component c = (Component)original;
+			GameObject clone = Cloner.Clone(c.gameObject);
+			return clone.components[c.gameObject.components.IndexOf(c)];
 		}
-		internal virtual Object CloneAsset() { return (Object)MemberwiseClone(); }
 
 		// takes effect at the end of the frame
 		public static void Destroy(Object obj)
