@@ -76,7 +76,7 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			active = value;
 			if (!was && activeInHierarchy) Player.AwakeHierarchy(this);
-			if (was && !activeInHierarchy) Player.StopCoroutinesOf(this);
+			if (was && !activeInHierarchy) Player.StopInactiveCoroutines();
 		}
 
 		internal void SetActiveRaw(bool value) { active = value; }
@@ -306,7 +306,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static bool IsSerialized(FieldInfo f)
+		static bool IsSerialized(FieldInfo f)
 		{
 			return f.IsPublic && !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !typeof(Delegate).IsAssignableFrom(f.FieldType)
 				&& !(f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() != typeof(List<>));

@@ -92,7 +92,7 @@ namespace UnityEngine
 
 		static List<Collider> Colliders()
 		{
-			return Player.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
+			return Player.SceneObjects.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
 		}
 
 		// only straight down: hits each collider in the mask whose footprint holds the point

@@ -153,7 +153,8 @@ namespace UnityEngine
 			if (!coroutines.Contains(c)) coroutines.Add(c);
 		}
 
-		internal static void StopCoroutinesOf(GameObject g)
+		// the coroutines of behaviours whose objects are no longer active
+		internal static void StopInactiveCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToList())
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.stopped = true; coroutines.Remove(c); }

@@ -123,9 +123,9 @@ public class ToastUI : MonoBehaviour {
 		return false;
 	}
 
-	private static float TextScale(ToastImpact impact) {
+	private float TextScale(ToastImpact impact) {
 		float desiredHeight = Camera.main.pixelHeight / (impact == ToastImpact.Small ? 32f : 24f);
-		return desiredHeight / new UIText(UI.GetToolkitWithName(TOOLKIT_NAME), "Arial", "Arial.png").sizeForText("Toast", 1).y;
+		return desiredHeight / textFont.sizeForText("Toast", 1).y;
 	}
 
 	private void ShowNextToast() {
