@@ -31,6 +31,9 @@ public static class MainScene
 
 		AudioSource music = new GameObject("Background Music").AddComponent<AudioSource>();
 		music.loop = true;
+		// the scene's clip plays on awake
+		music.clip = Resources.Load("Timeloop", typeof(AudioClip)) as AudioClip;
+		music.Play();
 
 		GameObject ui = new GameObject("UI");
 		foreach (string name in Toolkits)

@@ -149,6 +149,7 @@ public class EditorTests
 	public void E4_level_settings_are_edited_and_errors_fixed_from_their_page()
 	{
 		OpenEditor();
+		Assert.True(Game.Shows("I'm a hint!"));
 		Place(LevelEditorUI.EditorTool.TeleportNode, 30, 50);
 		OpenLevelSettings();
 		Game.Tap(643, 43);
@@ -283,6 +284,7 @@ public class EditorTests
 		Game.TapText("Stop");
 		Assert.False(LevelEditorUI.IsPlaytesting());
 		Assert.Equal(1, Count("Charge"));
+		Assert.False(Game.Shows("Select Node"));
 		Game.NoErrors();
 	}
 

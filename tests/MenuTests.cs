@@ -89,6 +89,7 @@ public class MenuTests
 		Game.Drag(690, 360, 596, 360);
 		Assert.True(Game.Shows("Background :: 50%"));
 		Assert.InRange(GameObject.Find("Background Music").audio.volume, 0.5f, 0.51f);
+		Assert.True(GameObject.Find("Background Music").audio.isPlaying);
 		Game.Drag(690, 440, 514, 440);
 		Assert.True(Game.Shows("Effects :: 10%"));
 		Assert.InRange(SoundManager.EFFECTS_VOLUME, 0.1f, 0.11f);

@@ -7,7 +7,7 @@ using Xunit;
 public class PlayTests
 {
 	// into a level from the level selector: its button on page 1's 4 x 4 grid
-	static string PlayLevel(int level, string data = null)
+	static string PlayLevel(int level, string data = null, float inMainMenu = 0f)
 	{
 		if (data == null)
 		{
@@ -16,6 +16,7 @@ public class PlayTests
 			for (int earlier = 2; earlier <= level; earlier++) PlayerPrefs.SetInt("Level 1-" + earlier + ":Unlocked", 1);
 		}
 		data = Game.Start(data);
+		if (inMainMenu > 0) Player.Step(inMainMenu);
 		Game.Tap(880, 320, 2f);
 		Game.Tap(240 + 160 * ((level - 1) % 4), 80 + 160 * ((level - 1) / 4), 1f);
 		Assert.Equal("Level 1-" + level, LevelConstructor.GetLevelName());
@@ -142,9 +143,11 @@ public class PlayTests
 	[Fact]
 	public void G4_a_won_level_saves_records_and_trophies_and_unlocks_the_next()
 	{
-		PlayLevel(1);
+		// entered after a minute in the main menu: the record is the same as the README's early play
+		PlayLevel(1, null, 60f);
 		WinUntilTheGameMenu(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level 1-1:Actions", -1));
+		Assert.Equal(9, PlayerPrefs.GetInt("Level 1-1:Time", -1));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level 1-1:ActionTrophy", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level 1-1:TimeTrophy", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level 1-2:Unlocked", 0));
@@ -170,12 +173,16 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G5_a_predator_touching_a_charger_loses()
+	public void G5_a_predator_touching_a_charger_loses_and_a_level_left_then_stays_left()
 	{
 		PlayLevel(8);
 		Game.DragWorld(60, 30, 90, 80);
 		for (int i = 0; i < 20 && GameTracker.GetGameIsActive(); i++) Player.Step(0.5f);
 		Assert.True(Game.Shows("Try not to let the Predators touch any of the Chargers."));
+		Game.Tap(20, 20, 0.2f);
+		Game.Tap(480, 319, 3f);
+		Assert.False(GameTracker.GetGameIsActive());
+		Assert.Equal(0, Count("Node"));
 		Game.NoErrors();
 	}
 
@@ -268,11 +275,16 @@ public class PlayTests
 		Assert.False(GameMenuUI.IsInMenu());
 		Assert.Equal(1, Count("Node Connection"));
 
-		Game.Tap(20, 20);
+		// won, and left before the game menu comes
+		solutions[0]();
+		for (int i = 0; i < 40 && GameTracker.GetGameIsActive(); i++) Player.Step(0.25f);
+		Game.Tap(20, 20, 0.2f);
 		Game.Tap(480, 319, 2f);
 		Assert.True(LevelSelectorUI.IsInLevelSelector());
 		Assert.Equal(0, Count("Node"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level 1-2:Unlocked", 0));
 		Player.Step(5f);
+		Assert.False(GameMenuUI.IsInMenu());
 		Assert.False(Game.Shows("Drag from one node to another to connect them."));
 		Game.NoErrors();
 	}

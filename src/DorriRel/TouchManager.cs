@@ -8,6 +8,7 @@ public class TouchManager : MonoBehaviour
 
 
 	private bool fingerIsDown = false;
+	private bool fingerIsDownInEditor = false;
 
 	private static Vector2 lastTouchPosition;
 
@@ -58,6 +59,11 @@ public class TouchManager : MonoBehaviour
 
 	private void Update()
 	{
+		//a press seen while playing is not ended in the editor, nor the other way round
+		bool inEditor = LevelEditorUI.IsInLevelEditor() && !LevelEditorUI.IsPlaytesting();
+		fingerIsDown = fingerIsDown && fingerIsDownInEditor == inEditor;
+		fingerIsDownInEditor = inEditor;
+
 		if(LevelEditorUI.IsInLevelEditor() && !LevelEditorUI.IsPlaytesting())
 		{
 			EditorUpdate();

@@ -14,13 +14,13 @@ namespace UnityEngine
 {
 	public static class Player
 	{
-		public const float frameSeconds = 0.02f;
+		public const double frameSeconds = 0.02;
 		internal static readonly List<GameObject> sceneObjects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static int frameCount;
-		static float fixedTime;
+		static double fixedTime;
 		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
 
 		// the project's "Script Execution Order": lower runs first, 0 by default
@@ -34,7 +34,7 @@ namespace UnityEngine
 			foreach (GameObject g in sceneObjects) g.destroyed = true;
 			foreach (MonoBehaviour b in behaviours) b.destroyed = true;
 			sceneObjects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); errors.Clear();
-			Time.time = Time.realtimeSinceStartup = fixedTime = 0; Time.timeScale = 1; frameCount = 0;
+			Time.clock = Time.realClock = fixedTime = 0; Time.timeScale = 1; frameCount = 0;
 			Screen.width = screenWidth; Screen.height = screenHeight;
 			Input.Clear();
 			TouchScreenKeyboard.current = null;
@@ -51,14 +51,14 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			Time.realtimeSinceStartup += frameSeconds;
-			float dt = frameSeconds * Time.timeScale;
-			Time.time += dt;
+			Time.realClock += frameSeconds;
+			float dt = (float)frameSeconds * Time.timeScale;
+			Time.clock += frameSeconds * Time.timeScale;
 			Input.BeginFrame();
-			AudioSource.Advance(frameSeconds);
+			AudioSource.Advance((float)frameSeconds);
 
 			Time.deltaTime = Time.fixedDeltaTime;
-			while (Time.timeScale > 0 && fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
+			while (Time.timeScale > 0 && fixedTime + Time.fixedDeltaTime <= Time.clock + 1e-5)
 			{
 				fixedTime += Time.fixedDeltaTime;
 				foreach (MonoBehaviour b in Running()) Send(b, "FixedUpdate");
@@ -209,10 +209,12 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get; internal set; }
+		// kept exact in double, as a float sum of frame steps drifts, and handed out as float
+		internal static double clock, realClock;
+		public static float time { get { return (float)clock; } }
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; internal set; } = 0.02f;
-		public static float realtimeSinceStartup { get; internal set; }
+		public static float realtimeSinceStartup { get { return (float)realClock; } }
 		public static float timeScale { get; set; } = 1;
 	}
 

@@ -14,10 +14,13 @@ public static class GameTracker
 	private static float startTime;
 	private static float endTime;
 	private static float lastActionTime;
+	//Counts the levels started and left: an ending whose level has been left does nothing more
+	private static int levelVisit;
 
 	public static void StartTrackingGame()
 	{
 		numActions = 0;
+		levelVisit++;
 		startTime = Time.time;
 		lastActionTime = Time.realtimeSinceStartup;
 		levelEnded = false;
@@ -25,6 +28,8 @@ public static class GameTracker
 
 	public static void SetGameIsActive(bool active)
 	{
+		if(!active)
+			levelVisit++;
 		gameIsActive = active;
 	}
 
@@ -62,14 +67,14 @@ public static class GameTracker
 	{
 		if(!EndLevel())
 			return;
-		CameraScript.instance.StartCoroutine(InternalWinLevel(numActions, Mathf.FloorToInt(GetTimePassed())));
+		CameraScript.instance.StartCoroutine(InternalWinLevel(numActions, Mathf.FloorToInt(GetTimePassed()), levelVisit));
 	}
 
 	public static void LoseLevel(string reason, Vector2 position)
 	{
 		if(!EndLevel())
 			return;
-		CameraScript.instance.StartCoroutine(InternalLoseLevel(reason, position));
+		CameraScript.instance.StartCoroutine(InternalLoseLevel(reason, position, levelVisit));
 	}
 
 	//Only a level being played ends, and only once
@@ -84,7 +89,7 @@ public static class GameTracker
 	}
 
 	//Called from inside a charger's or predator's physics step: the work waits until that step is over
-	private static IEnumerator InternalWinLevel(int actions, int seconds)
+	private static IEnumerator InternalWinLevel(int actions, int seconds, int visit)
 	{
 		yield return new WaitForFixedUpdate();
 		LevelConstructor.StopAllLevelObjects();
@@ -94,18 +99,20 @@ public static class GameTracker
 		{
 			LevelEditorUI.CertifyTrophies(actions, seconds);
 			yield return new WaitForSeconds(MENU_DELAY);
-			LevelEditorUI.StopPlaytesting();
+			if(visit == levelVisit)
+				LevelEditorUI.StopPlaytesting();
 		}
 		else
 		{
 			Vector2 levelIndex = LevelConstructor.GetLevelIndex();
 			LevelSelectorUI.UpdateLevelRecords((int)levelIndex.x, (int)levelIndex.y, actions, seconds);
 			yield return new WaitForSeconds(MENU_DELAY);
-			GameMenuUI.EnterGameMenu();
+			if(visit == levelVisit)
+				GameMenuUI.EnterGameMenu();
 		}
 	}
 
-	private static IEnumerator InternalLoseLevel(string reason, Vector2 position)
+	private static IEnumerator InternalLoseLevel(string reason, Vector2 position, int visit)
 	{
 		yield return new WaitForFixedUpdate();
 		LevelConstructor.StopAllLevelObjects();
@@ -114,6 +121,8 @@ public static class GameTracker
 		ToastUI.AddToast(reason, "lose", LOSE_TOAST_SECONDS, ToastUI.ToastPosition.Bottom, ToastUI.ToastImpact.Normal);
 
 		yield return new WaitForSeconds(RESTART_DELAY);
+		if(visit != levelVisit)
+			yield break;
 		CameraScript.ResetCamera();
 		LevelConstructor.RestartLevel();
 	}

@@ -72,9 +72,8 @@ public class HintUI : MonoBehaviour {
 	}
 
 	void FadeTextIn() {
-		displayingText = true;
-
 		if (!hintTextDisabled) {
+			displayingText = true;
 			hintText.hidden = false;
 			hintText.alphaTo(1, 1, Easing.Linear.easeInOut);
 		}
