@@ -30,17 +30,15 @@ public static class ScreenText
 			.SelectMany(t => t.Elements).Where(e => !e.hidden && e.color.a > 0.01f).OrderByDescending(e => e.position.z);
 		foreach (UIObject e in shown)
 		{
-			{
-				Rect r = e.ScreenRect;
-				float left = r.x + corner.x, top = r.y + corner.y;
-				if (left >= Screen.width || top >= Screen.height || left + r.width <= 0 || top + r.height <= 0) continue;
-				UITextInstance text = e as UITextInstance;
-				string content = text != null ? "\"" + text.text.Replace("\n", "\\n") + "\"" : ((UISprite)e).ShownImage;
-				UISlice9 slice = e as UISlice9;
-				Color c = slice != null ? slice.CenterColor : e.color;
-				string tint = c.r + c.g + c.b > 2.9f ? "" : string.Format(" color {0:0.#},{1:0.#},{2:0.#}", c.r, c.g, c.b);
-				yield return string.Format("ui {0} {1} at {2:0},{3:0} size {4:0}x{5:0}{6}", e.GetType().Name, content, left, top, r.width, r.height, tint);
-			}
+			Rect r = e.ScreenRect;
+			float left = r.x + corner.x, top = r.y + corner.y;
+			if (left >= Screen.width || top >= Screen.height || left + r.width <= 0 || top + r.height <= 0) continue;
+			UITextInstance text = e as UITextInstance;
+			string content = text != null ? "\"" + text.text.Replace("\n", "\\n") + "\"" : ((UISprite)e).ShownImage;
+			UISlice9 slice = e as UISlice9;
+			Color c = slice != null ? slice.CenterColor : e.color;
+			string tint = c.r + c.g + c.b > 2.9f ? "" : string.Format(" color {0:0.#},{1:0.#},{2:0.#}", c.r, c.g, c.b);
+			yield return string.Format("ui {0} {1} at {2:0},{3:0} size {4:0}x{5:0}{6}", e.GetType().Name, content, left, top, r.width, r.height, tint);
 		}
 	}
 

@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class UI
 {
-	// the toolkit object of that name in the scene; one is made if the scene has none
+	// the toolkit object of that name in the scene, null if it has none
 	public static UIToolkit GetToolkitWithName(string name)
 	{
 		foreach (GameObject g in Player.SceneObjects)
@@ -16,7 +16,7 @@ public static class UI
 			UIToolkit toolkit = g.GetComponent<UIToolkit>();
 			if (g.name == name && toolkit != null) return toolkit;
 		}
-		return new GameObject(name).AddComponent<UIToolkit>();
+		return null;
 	}
 }
 
@@ -44,7 +44,7 @@ public class UIToolkit : MonoBehaviour
 		elements.Add(element);
 	}
 
-	// every element of the enabled, shown toolkits, for a host that shows the screen
+	// every element of this toolkit, for a host that shows the screen
 	public IEnumerable<UIObject> Elements { get { return elements; } }
 	internal bool Touchable { get { return this && enabled && renderer.enabled && gameObject.activeInHierarchy; } }
 

@@ -83,7 +83,7 @@ namespace UnityEngine
 		internal override Component CloneComponent() { MeshFilter m = (MeshFilter)base.CloneComponent(); m.ownMesh = false; return m; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter }
 
 	public class TextMesh : Component
 	{
@@ -91,13 +91,11 @@ namespace UnityEngine
 		public TextAnchor anchor;
 	}
 
-	// counts what it emits
+	// nothing is drawn: its particles are not kept
 	public class ParticleSystem : Component
 	{
-		public int emitted;
-		public bool isPlaying { get; private set; }
-		public void Emit(int count) { emitted += count; }
-		public void Play() { isPlaying = true; }
+		public void Emit(int count) { }
+		public void Play() { }
 	}
 
 	public class AudioClip : Object

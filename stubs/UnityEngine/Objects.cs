@@ -88,8 +88,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal Component GetComponentOfType(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 
 		// the footprint: a point, segment or quad in XZ, grown by a radius
 		internal virtual Vector2[] Outline(out float radius) { radius = 0; return new[] { Flat(transform.position) }; }
@@ -28,7 +27,7 @@ namespace UnityEngine
 	{
 		public float radius = 0.5f;
 		float Scaled { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
-		internal override Vector2[] Outline(out float r) { r = Scaled; return new[] { WorldPoint(center) }; }
+		internal override Vector2[] Outline(out float r) { r = Scaled; return new[] { Flat(transform.position) }; }
 		internal override float Top { get { return transform.position.y + Scaled; } }
 	}
 
@@ -39,8 +38,8 @@ namespace UnityEngine
 		{
 			r = 0;
 			float x = size.x / 2, z = size.z / 2;
-			return new[] { WorldPoint(center + new Vector3(-x, 0, -z)), WorldPoint(center + new Vector3(x, 0, -z)),
-				WorldPoint(center + new Vector3(x, 0, z)), WorldPoint(center + new Vector3(-x, 0, z)) };
+			return new[] { WorldPoint(new Vector3(-x, 0, -z)), WorldPoint(new Vector3(x, 0, -z)),
+				WorldPoint(new Vector3(x, 0, z)), WorldPoint(new Vector3(-x, 0, z)) };
 		}
 		internal override float Top { get { return transform.position.y + size.y / 2 * Math.Abs(transform.lossyScale.y); } }
 	}
@@ -56,10 +55,10 @@ namespace UnityEngine
 			Vector3 s = transform.lossyScale;
 			float[] scale = { Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z) };
 			r = radius * Math.Max(scale[(direction + 1) % 3], scale[(direction + 2) % 3]);
-			if (direction == 1) return new[] { WorldPoint(center) };
+			if (direction == 1) return new[] { Flat(transform.position) };
 			float half = Math.Max(0, height * scale[direction] / 2 - r) / Math.Max(scale[direction], 1e-6f);
 			Vector3 axis = direction == 0 ? Vector3.right : Vector3.forward;
-			return new[] { WorldPoint(center - axis * half), WorldPoint(center + axis * half) };
+			return new[] { WorldPoint(axis * -half), WorldPoint(axis * half) };
 		}
 		internal override float Top
 		{

@@ -2,8 +2,5 @@
 public interface PoolObject {
 	void CommissionObject();
 	void CommissionObject_Editor();
-	void DecommissionObject();
-	void HighlightObject_Editor();
-	void DehighlightObject_Editor();
 	void DestroySelf();
 }

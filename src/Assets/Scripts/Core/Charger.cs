@@ -334,11 +334,6 @@ public abstract class Charger : MonoBehaviour, PoolObject
 		return new Vector2( transform.position.x, transform.position.z );
 	}
 	
-	public Vector3 GetPosition_Vector3( int depth = 2 )
-	{
-		return new Vector3( transform.position.x, depth, transform.position.z );
-	}
-	
 	public virtual void HighlightObject_Editor()
 	{
 		transform.localScale = Vector3.one * 10f;
