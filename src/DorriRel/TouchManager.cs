@@ -8,7 +8,7 @@ public class TouchManager : MonoBehaviour
 
 
 	private bool fingerIsDown = false;
-	private bool fingerIsDownInEditor = false;
+	private bool lastUpdateInEditor = false;
 
 	private static Vector2 lastTouchPosition;
 
@@ -61,8 +61,8 @@ public class TouchManager : MonoBehaviour
 	{
 		//a press seen while playing is not ended in the editor, nor the other way round
 		bool inEditor = LevelEditorUI.IsInLevelEditor() && !LevelEditorUI.IsPlaytesting();
-		fingerIsDown = fingerIsDown && fingerIsDownInEditor == inEditor;
-		fingerIsDownInEditor = inEditor;
+		fingerIsDown = fingerIsDown && lastUpdateInEditor == inEditor;
+		lastUpdateInEditor = inEditor;
 
 		if(LevelEditorUI.IsInLevelEditor() && !LevelEditorUI.IsPlaytesting())
 		{

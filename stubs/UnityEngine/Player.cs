@@ -52,8 +52,9 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.realClock += frameSeconds;
-			float dt = (float)frameSeconds * Time.timeScale;
-			Time.clock += frameSeconds * Time.timeScale;
+			double step = frameSeconds * Time.timeScale;
+			Time.clock += step;
+			float dt = (float)step;
 			Input.BeginFrame();
 			AudioSource.Advance((float)frameSeconds);
 
