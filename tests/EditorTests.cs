@@ -119,6 +119,10 @@ public class EditorTests
 		NodeConnection connection = NodeConnectionManager.GetAllNodeConnections_List().Single();
 		Assert.True(connection.GetPermanentConnection());
 		Deselect();
+		// a node tapped with the connection tool and let go starts no connection
+		ChooseTool(LevelEditorUI.EditorTool.NodeConnection);
+		Game.TapWorld(90, 50);
+		Assert.Single(NodeConnectionManager.GetAllNodeConnections_List());
 
 		Place(LevelEditorUI.EditorTool.PositiveCharger, 30, 50);
 		Game.TapWorld(30, 50);
@@ -218,6 +222,8 @@ public class EditorTests
 		NameLevel("Second");
 		Save();
 
+		// a file of another kind in the levels folder is no level
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "notes"), "");
 		Game.Tap(GEAR, GEAR, 2f);
 		Game.Tap(80, 400, 1f);
 		Assert.True(Game.Shows("Second"));

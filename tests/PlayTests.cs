@@ -158,6 +158,14 @@ public class PlayTests
 		Game.NoErrors();
 	}
 
+	// the UI background camera follows the main camera's position and zoom
+	static void BackgroundFollowsTheCamera()
+	{
+		Camera main = Camera.main, background = CameraScript.instance.uiBackgroundCamera;
+		Assert.Equal(main.orthographicSize / CameraScript.MAX_CAMERA_SIZE * 320f, background.orthographicSize, 3);
+		Assert.Equal(main.transform.position.x / main.orthographicSize * background.orthographicSize, background.transform.position.x, 3);
+	}
+
 	[Fact]
 	public void G5_a_charger_in_a_node_of_the_other_shape_loses_and_the_level_restarts()
 	{
@@ -167,6 +175,7 @@ public class PlayTests
 		Assert.True(Game.Shows("Squares and Circles don't mix well."));
 		Player.Step(4f);
 		Assert.True(GameTracker.GetGameIsActive());
+		BackgroundFollowsTheCamera();
 		Assert.Equal(1, Count("Node Connection"));
 		Assert.Equal(0, GameTracker.GetNumActionsTaken());
 		Game.NoErrors();
@@ -179,6 +188,8 @@ public class PlayTests
 		Game.DragWorld(60, 30, 90, 80);
 		for (int i = 0; i < 20 && GameTracker.GetGameIsActive(); i++) Player.Step(0.5f);
 		Assert.True(Game.Shows("Try not to let the Predators touch any of the Chargers."));
+		Player.Step(0.5f);
+		BackgroundFollowsTheCamera();
 		Game.Tap(20, 20, 0.2f);
 		Game.Tap(480, 319, 3f);
 		Assert.False(GameTracker.GetGameIsActive());
@@ -221,6 +232,15 @@ public class PlayTests
 		Predator[] predators = PredatorManager.GetAllPredators_List().OrderBy(p => p.GetPosition_Vector2().x).ToArray();
 		Assert.True(predators[0].GetDirection().x < 0 && predators[1].GetDirection().x > 0);
 		Assert.NotNull(GameObject.Find("Chargers Bump"));
+		Game.NoErrors();
+
+		// a predator and a charger whose target node is not connected to theirs leave at their first step
+		Level apart = new Level { maxDistance = 100 };
+		apart.nodes.AddRange(new[] { Circle(20, 50), Circle(130, 50) });
+		apart.predators.Add(new Level.Predator { position = new SerializableVector2(20, 50), initialTargetNodePosition = new SerializableVector2(130, 50) });
+		apart.positiveChargers.Add(new Level.PositiveCharger { position = new SerializableVector2(130, 50), initialTargetNodePosition = new SerializableVector2(20, 50) });
+		PlayOwnLevel(apart);
+		Assert.Equal(0, Count("Predator") + Count("Positive Charger"));
 		Game.NoErrors();
 	}
 

@@ -107,6 +107,7 @@ public class LevelEditorSelectionManager : TouchListener
 				if (this.nodeConnection == null)
 				{
 					this.nodeConnectionStartNode = NodeManager.GetClosestNodeToPosition(touchPosition);
+					this.nodeConnectionEndNode = null;
 					if (this.nodeConnectionStartNode == null)
 					{
 						this.ignoreTouch = true;

@@ -145,7 +145,8 @@ public abstract class Charger : MonoBehaviour, PoolObject
 		
 		if (distanceToNode <= 0)
 		{
-			movingTowardsNode.OnNodeEnter( this );
+			if (movingTowardsNode != null)
+				movingTowardsNode.OnNodeEnter( this );
 			if (!IsRunning())
 				return;
 			UpdateDirection();

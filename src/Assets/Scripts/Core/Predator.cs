@@ -125,7 +125,8 @@ public class Predator : MonoBehaviour, PoolObject
 		
 			if (distanceToNode <= 0)
 			{
-				movingTowardsNode.OnNodeEnter( this );
+				if (movingTowardsNode != null)
+					movingTowardsNode.OnNodeEnter( this );
 				UpdateDirection();
 				
 				if (clampedToNode == null)

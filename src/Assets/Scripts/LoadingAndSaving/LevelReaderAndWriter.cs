@@ -9,7 +9,8 @@ using System.Xml.Serialization;
  * 
  * Level files are stored in the persistentDataPath (for both reading and writing).
  * 
- * Right now, there are no checks on file names or whether it's an XML file or not
+ * Only the files named *.xml there are listed; right now, there are no checks on file names
+ * or whether a file holds XML or not
  */
 
 public static class LevelReaderAndWriter{
@@ -72,7 +73,7 @@ public static class LevelReaderAndWriter{
     }
 
 	public static void LoadAllLevelNames(){
-		levelNames = Directory.GetFiles(Application.persistentDataPath);
+		levelNames = Directory.GetFiles(Application.persistentDataPath, "*.xml");
 		for(int i = 0; i < GetNumLevels(); i++){
 			levelNames[i] = ExtractFileNameFromPath(levelNames[i]);
 		}

@@ -228,6 +228,8 @@ public class CameraScript : MonoBehaviour {
         if (instance != null) {
             instance.transform.position = new Vector3(75f, 10f, MAX_CAMERA_SIZE);
             instance.camera.orthographicSize = MAX_CAMERA_SIZE;
+            instance.ZoomBackgroundCamera();
+            instance.PositionBackgroundCamera();
             focusing = false;
         }
     }
@@ -248,6 +250,8 @@ public class CameraScript : MonoBehaviour {
 
             transform.position = Vector3.Lerp(basePosition, targetPosition, pos);
             camera.orthographicSize = Mathf.Lerp(baseSize, 10f, pos);
+            ZoomBackgroundCamera();
+            PositionBackgroundCamera();
 
             yield return new WaitForFixedUpdate();
             if (!focusing) {
@@ -259,6 +263,8 @@ public class CameraScript : MonoBehaviour {
 
         transform.position = targetPosition;
         camera.orthographicSize = 10f;
+        ZoomBackgroundCamera();
+        PositionBackgroundCamera();
 
         focusing = false;
     }
