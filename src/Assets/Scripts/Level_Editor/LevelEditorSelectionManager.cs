@@ -7,7 +7,7 @@ public class LevelEditorSelectionManager : TouchListener
 
 	private LevelEditorUI.EditorTool selectedItem;
 
-	private Vector2 baseSelctedItemPosition;
+	private Vector2 baseSelectedItemPosition;
 
 	private bool selectedItemDislodged;
 
@@ -64,7 +64,7 @@ public class LevelEditorSelectionManager : TouchListener
 
 	public static bool IsTouchIntercepted()
 	{
-		return !(LevelEditorSelectionManager.instance == null) && LevelEditorSelectionManager.instance.interceptedTouchDownTime == Time.time;
+		return LevelEditorSelectionManager.instance != null && LevelEditorSelectionManager.instance.interceptedTouchDownTime == Time.time;
 	}
 
 	public override void OnTouchDown(Vector2 touchPosition)
@@ -99,7 +99,7 @@ public class LevelEditorSelectionManager : TouchListener
 					this.selectedItemDislodged = true;
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.baseSelctedItemPosition = this.charge.GetPosition_Vector2();
+				this.baseSelectedItemPosition = this.charge.GetPosition_Vector2();
 				break;
 			case LevelEditorUI.EditorTool.NodeConnection:
 				this.faded = false;
@@ -127,7 +127,7 @@ public class LevelEditorSelectionManager : TouchListener
 				{
 					LevelEditorUI.UpdateSelectPanel_NodeConnection(this.nodeConnection);
 					this.ignoreTouch = true;
-					LevelEditorUI.SlideInSelectPanel(default(Vector2));
+					LevelEditorUI.SlideInSelectPanel();
 				}
 				break;
 			case LevelEditorUI.EditorTool.Node:
@@ -140,7 +140,7 @@ public class LevelEditorSelectionManager : TouchListener
 					this.selectedItemDislodged = true;
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.baseSelctedItemPosition = this.node.GetPosition_Vector2();
+				this.baseSelectedItemPosition = this.node.GetPosition_Vector2();
 				break;
 			case LevelEditorUI.EditorTool.ChargeNode:
 				this.selectedItemDislodged = false;
@@ -152,7 +152,7 @@ public class LevelEditorSelectionManager : TouchListener
 					this.selectedItemDislodged = true;
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.baseSelctedItemPosition = this.chargeNode.GetPosition_Vector2();
+				this.baseSelectedItemPosition = this.chargeNode.GetPosition_Vector2();
 				break;
 			case LevelEditorUI.EditorTool.TeleportNode:
 				this.selectedItemDislodged = false;
@@ -164,7 +164,7 @@ public class LevelEditorSelectionManager : TouchListener
 					this.selectedItemDislodged = true;
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.baseSelctedItemPosition = this.teleportNode.GetPosition_Vector2();
+				this.baseSelectedItemPosition = this.teleportNode.GetPosition_Vector2();
 				break;
 			case LevelEditorUI.EditorTool.ClampNode:
 				this.selectedItemDislodged = false;
@@ -176,7 +176,7 @@ public class LevelEditorSelectionManager : TouchListener
 					this.selectedItemDislodged = true;
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.baseSelctedItemPosition = this.clampNode.GetPosition_Vector2();
+				this.baseSelectedItemPosition = this.clampNode.GetPosition_Vector2();
 				break;
 			case LevelEditorUI.EditorTool.PolymorphNode:
 				this.selectedItemDislodged = false;
@@ -188,15 +188,14 @@ public class LevelEditorSelectionManager : TouchListener
 					this.selectedItemDislodged = true;
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.baseSelctedItemPosition = this.polymorphNode.GetPosition_Vector2();
+				this.baseSelectedItemPosition = this.polymorphNode.GetPosition_Vector2();
 				break;
 			case LevelEditorUI.EditorTool.PositiveCharger:
 				this.selectedItemDislodged = true;
 				if (this.positiveCharger == null)
 				{
 					this.untakenNodes = NodeManager.GetAllNodes_ClonedList();
-					List<Charger> allChargers_List = ChargerManager.GetAllChargers_List();
-					foreach (Charger charger in allChargers_List)
+					foreach (Charger charger in ChargerManager.GetAllChargers_List())
 					{
 						Node initialNode = charger.GetInitialNode();
 						if (initialNode != null && this.untakenNodes.Contains(initialNode))
@@ -204,27 +203,26 @@ public class LevelEditorSelectionManager : TouchListener
 							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					List<Predator> allPredators_List = PredatorManager.GetAllPredators_List();
-					foreach (Predator predator in allPredators_List)
+					foreach (Predator predator in PredatorManager.GetAllPredators_List())
 					{
-						Node initialNode2 = predator.GetInitialNode();
-						if (initialNode2 != null && this.untakenNodes.Contains(initialNode2))
+						Node initialNode = predator.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode2);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					Node node = null;
-					float num = 0f;
-					foreach (Node node2 in this.untakenNodes)
+					Node closestNode = null;
+					float closestDistance = 0f;
+					foreach (Node untakenNode in this.untakenNodes)
 					{
-						float num2 = Vector2.Distance(node2.GetPosition_Vector2(), touchPosition);
-						if (node == null || num2 < num)
+						float distance = Vector2.Distance(untakenNode.GetPosition_Vector2(), touchPosition);
+						if (closestNode == null || distance < closestDistance)
 						{
-							num = num2;
-							node = node2;
+							closestDistance = distance;
+							closestNode = untakenNode;
 						}
 					}
-					if (node == null)
+					if (closestNode == null)
 					{
 						this.ignoreTouch = true;
 					}
@@ -232,32 +230,30 @@ public class LevelEditorSelectionManager : TouchListener
 					{
 						this.positiveCharger = ObjectPools.GetPoolObject_Editor<PositiveCharger>();
 						this.positiveCharger.HighlightObject_Editor();
-						this.positiveCharger.SetInitialNode(node);
+						this.positiveCharger.SetInitialNode(closestNode);
 						LevelEditorUI.UncertifyTrophies();
 					}
 				}
 				else
 				{
 					this.untakenNodes = NodeManager.GetAllNodes_ClonedList();
-					List<Charger> allChargers_List2 = ChargerManager.GetAllChargers_List();
-					foreach (Charger charger2 in allChargers_List2)
+					foreach (Charger charger in ChargerManager.GetAllChargers_List())
 					{
-						if (!(charger2 == this.positiveCharger))
+						if (charger != this.positiveCharger)
 						{
-							Node initialNode3 = charger2.GetInitialNode();
-							if (initialNode3 != null && this.untakenNodes.Contains(initialNode3))
+							Node initialNode = charger.GetInitialNode();
+							if (initialNode != null && this.untakenNodes.Contains(initialNode))
 							{
-								this.untakenNodes.Remove(initialNode3);
+								this.untakenNodes.Remove(initialNode);
 							}
 						}
 					}
-					List<Predator> allPredators_List2 = PredatorManager.GetAllPredators_List();
-					foreach (Predator predator2 in allPredators_List2)
+					foreach (Predator predator in PredatorManager.GetAllPredators_List())
 					{
-						Node initialNode4 = predator2.GetInitialNode();
-						if (initialNode4 != null && this.untakenNodes.Contains(initialNode4))
+						Node initialNode = predator.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode4);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
 				}
@@ -267,36 +263,34 @@ public class LevelEditorSelectionManager : TouchListener
 				if (this.negativeCharger == null)
 				{
 					this.untakenNodes = NodeManager.GetAllNodes_ClonedList();
-					List<Charger> allChargers_List3 = ChargerManager.GetAllChargers_List();
-					foreach (Charger charger3 in allChargers_List3)
+					foreach (Charger charger in ChargerManager.GetAllChargers_List())
 					{
-						Node initialNode5 = charger3.GetInitialNode();
-						if (initialNode5 != null && this.untakenNodes.Contains(initialNode5))
+						Node initialNode = charger.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode5);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					List<Predator> allPredators_List3 = PredatorManager.GetAllPredators_List();
-					foreach (Predator predator3 in allPredators_List3)
+					foreach (Predator predator in PredatorManager.GetAllPredators_List())
 					{
-						Node initialNode6 = predator3.GetInitialNode();
-						if (initialNode6 != null && this.untakenNodes.Contains(initialNode6))
+						Node initialNode = predator.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode6);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					Node node3 = null;
-					float num3 = 0f;
-					foreach (Node node4 in this.untakenNodes)
+					Node closestNode = null;
+					float closestDistance = 0f;
+					foreach (Node untakenNode in this.untakenNodes)
 					{
-						float num4 = Vector2.Distance(node4.GetPosition_Vector2(), touchPosition);
-						if (node3 == null || num4 < num3)
+						float distance = Vector2.Distance(untakenNode.GetPosition_Vector2(), touchPosition);
+						if (closestNode == null || distance < closestDistance)
 						{
-							num3 = num4;
-							node3 = node4;
+							closestDistance = distance;
+							closestNode = untakenNode;
 						}
 					}
-					if (node3 == null)
+					if (closestNode == null)
 					{
 						this.ignoreTouch = true;
 					}
@@ -304,32 +298,30 @@ public class LevelEditorSelectionManager : TouchListener
 					{
 						this.negativeCharger = ObjectPools.GetPoolObject_Editor<NegativeCharger>();
 						this.negativeCharger.HighlightObject_Editor();
-						this.negativeCharger.SetInitialNode(node3);
+						this.negativeCharger.SetInitialNode(closestNode);
 						LevelEditorUI.UncertifyTrophies();
 					}
 				}
 				else
 				{
 					this.untakenNodes = NodeManager.GetAllNodes_ClonedList();
-					List<Charger> allChargers_List4 = ChargerManager.GetAllChargers_List();
-					foreach (Charger charger4 in allChargers_List4)
+					foreach (Charger charger in ChargerManager.GetAllChargers_List())
 					{
-						if (!(charger4 == this.negativeCharger))
+						if (charger != this.negativeCharger)
 						{
-							Node initialNode7 = charger4.GetInitialNode();
-							if (initialNode7 != null && this.untakenNodes.Contains(initialNode7))
+							Node initialNode = charger.GetInitialNode();
+							if (initialNode != null && this.untakenNodes.Contains(initialNode))
 							{
-								this.untakenNodes.Remove(initialNode7);
+								this.untakenNodes.Remove(initialNode);
 							}
 						}
 					}
-					List<Predator> allPredators_List4 = PredatorManager.GetAllPredators_List();
-					foreach (Predator predator4 in allPredators_List4)
+					foreach (Predator predator in PredatorManager.GetAllPredators_List())
 					{
-						Node initialNode8 = predator4.GetInitialNode();
-						if (initialNode8 != null && this.untakenNodes.Contains(initialNode8))
+						Node initialNode = predator.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode8);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
 				}
@@ -339,36 +331,34 @@ public class LevelEditorSelectionManager : TouchListener
 				if (this.predator == null)
 				{
 					this.untakenNodes = NodeManager.GetAllNodes_ClonedList();
-					List<Charger> allChargers_List5 = ChargerManager.GetAllChargers_List();
-					foreach (Charger charger5 in allChargers_List5)
+					foreach (Charger charger in ChargerManager.GetAllChargers_List())
 					{
-						Node initialNode9 = charger5.GetInitialNode();
-						if (initialNode9 != null && this.untakenNodes.Contains(initialNode9))
+						Node initialNode = charger.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode9);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					List<Predator> allPredators_List5 = PredatorManager.GetAllPredators_List();
-					foreach (Predator predator5 in allPredators_List5)
+					foreach (Predator predator in PredatorManager.GetAllPredators_List())
 					{
-						Node initialNode10 = predator5.GetInitialNode();
-						if (initialNode10 != null && this.untakenNodes.Contains(initialNode10))
+						Node initialNode = predator.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode10);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					Node node5 = null;
-					float num5 = 0f;
-					foreach (Node node6 in this.untakenNodes)
+					Node closestNode = null;
+					float closestDistance = 0f;
+					foreach (Node untakenNode in this.untakenNodes)
 					{
-						float num6 = Vector2.Distance(node6.GetPosition_Vector2(), touchPosition);
-						if (node5 == null || num6 < num5)
+						float distance = Vector2.Distance(untakenNode.GetPosition_Vector2(), touchPosition);
+						if (closestNode == null || distance < closestDistance)
 						{
-							num5 = num6;
-							node5 = node6;
+							closestDistance = distance;
+							closestNode = untakenNode;
 						}
 					}
-					if (node5 == null)
+					if (closestNode == null)
 					{
 						this.ignoreTouch = true;
 					}
@@ -376,31 +366,29 @@ public class LevelEditorSelectionManager : TouchListener
 					{
 						this.predator = ObjectPools.GetPoolObject_Editor<Predator>();
 						this.predator.HighlightObject_Editor();
-						this.predator.SetInitialNode(node5);
+						this.predator.SetInitialNode(closestNode);
 						LevelEditorUI.UncertifyTrophies();
 					}
 				}
 				else
 				{
 					this.untakenNodes = NodeManager.GetAllNodes_ClonedList();
-					List<Charger> allChargers_List6 = ChargerManager.GetAllChargers_List();
-					foreach (Charger charger6 in allChargers_List6)
+					foreach (Charger charger in ChargerManager.GetAllChargers_List())
 					{
-						Node initialNode11 = charger6.GetInitialNode();
-						if (initialNode11 != null && this.untakenNodes.Contains(initialNode11))
+						Node initialNode = charger.GetInitialNode();
+						if (initialNode != null && this.untakenNodes.Contains(initialNode))
 						{
-							this.untakenNodes.Remove(initialNode11);
+							this.untakenNodes.Remove(initialNode);
 						}
 					}
-					List<Predator> allPredators_List6 = PredatorManager.GetAllPredators_List();
-					foreach (Predator predator6 in allPredators_List6)
+					foreach (Predator predator in PredatorManager.GetAllPredators_List())
 					{
-						if (!(predator6 == this.predator))
+						if (predator != this.predator)
 						{
-							Node initialNode12 = predator6.GetInitialNode();
-							if (initialNode12 != null && this.untakenNodes.Contains(initialNode12))
+							Node initialNode = predator.GetInitialNode();
+							if (initialNode != null && this.untakenNodes.Contains(initialNode))
 							{
-								this.untakenNodes.Remove(initialNode12);
+								this.untakenNodes.Remove(initialNode);
 							}
 						}
 					}
@@ -419,7 +407,7 @@ public class LevelEditorSelectionManager : TouchListener
 		}
 		if (!this.ignoreTouch)
 		{
-			if (!this.selectedItemDislodged && (Time.time - this.selectedItemTouchTime > 0.35f || Vector2.Distance(this.baseSelctedItemPosition, touchPosition) > 10f))
+			if (!this.selectedItemDislodged && (Time.time - this.selectedItemTouchTime > 0.35f || Vector2.Distance(this.baseSelectedItemPosition, touchPosition) > 10f))
 			{
 				this.selectedItemDislodged = true;
 				LevelEditorUI.UncertifyTrophies();
@@ -429,7 +417,7 @@ public class LevelEditorSelectionManager : TouchListener
 			case LevelEditorUI.EditorTool.Charge:
 				if (this.selectedItemDislodged)
 				{
-					this.charge.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 5f, (float)Mathf.RoundToInt(touchPosition.y)), 1f));
+					this.charge.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 5f, Mathf.RoundToInt(touchPosition.y)), 1f));
 				}
 				break;
 			case LevelEditorUI.EditorTool.NodeConnection:
@@ -440,39 +428,38 @@ public class LevelEditorSelectionManager : TouchListener
 						this.nodeConnectionEndNode = null;
 						this.nodeConnection.SetNodes(this.nodeConnectionStartNode, null);
 					}
-					Node node = this.nodeConnectionEndNode;
-					Node[] allNodes_Array = NodeManager.GetAllNodes_Array();
-					float num = 5f;
-					foreach (Node node2 in allNodes_Array)
+					Node closestNode = this.nodeConnectionEndNode;
+					float closestDistance = 5f;
+					foreach (Node otherNode in NodeManager.GetAllNodes_Array())
 					{
-						if (node2 != this.nodeConnectionStartNode)
+						if (otherNode != this.nodeConnectionStartNode)
 						{
-							if (!this.nodeConnectionStartNode.IsConnectedTo(node2))
+							if (!this.nodeConnectionStartNode.IsConnectedTo(otherNode))
 							{
-								float num2 = Vector2.Distance(touchPosition, node2.GetPosition_Vector2());
-								if (num2 < num)
+								float distance = Vector2.Distance(touchPosition, otherNode.GetPosition_Vector2());
+								if (distance < closestDistance)
 								{
-									num = num2;
-									node = node2;
+									closestDistance = distance;
+									closestNode = otherNode;
 								}
 							}
 						}
 					}
-					if (this.nodeConnectionEndNode == null || this.nodeConnectionEndNode != node)
+					if (this.nodeConnectionEndNode == null || this.nodeConnectionEndNode != closestNode)
 					{
-						this.nodeConnectionEndNode = node;
+						this.nodeConnectionEndNode = closestNode;
 						if (this.nodeConnectionEndNode)
 						{
 							this.nodeConnection.SetNodes(this.nodeConnectionStartNode, this.nodeConnectionEndNode);
 							this.nodeConnection.PositionNodeConnection(this.nodeConnectionStartNode.GetPosition_Vector2(), this.nodeConnectionEndNode.GetPosition_Vector2(), false);
-							bool flag = this.nodeConnection.IntersectsWithANode();
+							bool intersects = this.nodeConnection.IntersectsWithANode();
 							this.nodeConnection.SetPointPosition(1, this.nodeConnectionEndNode.GetPosition_Vector2());
-							if (!this.faded && flag)
+							if (!this.faded && intersects)
 							{
 								this.faded = true;
 								this.nodeConnection.colorizer.SetAlpha(0.5f);
 							}
-							else if (this.faded && !flag)
+							else if (this.faded && !intersects)
 							{
 								this.faded = false;
 								this.nodeConnection.colorizer.SetAlpha(1f);
@@ -481,14 +468,14 @@ public class LevelEditorSelectionManager : TouchListener
 						else
 						{
 							this.nodeConnection.PositionNodeConnection(this.nodeConnectionStartNode.GetPosition_Vector2(), touchPosition, false);
-							bool flag2 = this.nodeConnection.IntersectsWithANode();
+							bool intersects = this.nodeConnection.IntersectsWithANode();
 							this.nodeConnection.SetPointPosition(1, new Vector2(touchPosition.x, touchPosition.y));
-							if (!this.faded && flag2)
+							if (!this.faded && intersects)
 							{
 								this.faded = true;
 								this.nodeConnection.colorizer.SetAlpha(0.5f);
 							}
-							else if (this.faded && !flag2)
+							else if (this.faded && !intersects)
 							{
 								this.faded = false;
 								this.nodeConnection.colorizer.SetAlpha(1f);
@@ -498,8 +485,7 @@ public class LevelEditorSelectionManager : TouchListener
 					else if (this.faded)
 					{
 						this.nodeConnection.PositionNodeConnection(this.nodeConnectionStartNode.GetPosition_Vector2(), this.nodeConnectionEndNode.GetPosition_Vector2(), false);
-						bool flag3 = this.nodeConnection.IntersectsWithANode();
-						if (!flag3)
+						if (!this.nodeConnection.IntersectsWithANode())
 						{
 							this.faded = false;
 							this.nodeConnection.colorizer.SetAlpha(1f);
@@ -510,91 +496,91 @@ public class LevelEditorSelectionManager : TouchListener
 			case LevelEditorUI.EditorTool.Node:
 				if (this.selectedItemDislodged)
 				{
-					this.node.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.node.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				break;
 			case LevelEditorUI.EditorTool.ChargeNode:
 				if (this.selectedItemDislodged)
 				{
-					this.chargeNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.chargeNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				break;
 			case LevelEditorUI.EditorTool.TeleportNode:
 				if (this.selectedItemDislodged)
 				{
-					this.teleportNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.teleportNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				break;
 			case LevelEditorUI.EditorTool.ClampNode:
 				if (this.selectedItemDislodged)
 				{
-					this.clampNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.clampNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				break;
 			case LevelEditorUI.EditorTool.PolymorphNode:
 				if (this.selectedItemDislodged)
 				{
-					this.polymorphNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.polymorphNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				break;
 			case LevelEditorUI.EditorTool.PositiveCharger:
 			{
-				Node node3 = null;
-				float num3 = 0f;
-				foreach (Node node4 in this.untakenNodes)
+				Node closestNode = null;
+				float closestDistance = 0f;
+				foreach (Node untakenNode in this.untakenNodes)
 				{
-					float num4 = Vector2.Distance(node4.GetPosition_Vector2(), touchPosition);
-					if (node3 == null || num4 < num3)
+					float distance = Vector2.Distance(untakenNode.GetPosition_Vector2(), touchPosition);
+					if (closestNode == null || distance < closestDistance)
 					{
-						num3 = num4;
-						node3 = node4;
+						closestDistance = distance;
+						closestNode = untakenNode;
 					}
 				}
-				if (this.positiveCharger.GetInitialNode() != node3)
+				if (this.positiveCharger.GetInitialNode() != closestNode)
 				{
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.positiveCharger.SetInitialNode(node3);
+				this.positiveCharger.SetInitialNode(closestNode);
 				break;
 			}
 			case LevelEditorUI.EditorTool.NegativeCharger:
 			{
-				Node node5 = null;
-				float num5 = 0f;
-				foreach (Node node6 in this.untakenNodes)
+				Node closestNode = null;
+				float closestDistance = 0f;
+				foreach (Node untakenNode in this.untakenNodes)
 				{
-					float num6 = Vector2.Distance(node6.GetPosition_Vector2(), touchPosition);
-					if (node5 == null || num6 < num5)
+					float distance = Vector2.Distance(untakenNode.GetPosition_Vector2(), touchPosition);
+					if (closestNode == null || distance < closestDistance)
 					{
-						num5 = num6;
-						node5 = node6;
+						closestDistance = distance;
+						closestNode = untakenNode;
 					}
 				}
-				if (this.negativeCharger.GetInitialNode() != node5)
+				if (this.negativeCharger.GetInitialNode() != closestNode)
 				{
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.negativeCharger.SetInitialNode(node5);
+				this.negativeCharger.SetInitialNode(closestNode);
 				break;
 			}
 			case LevelEditorUI.EditorTool.Predator:
 			{
-				Node node7 = null;
-				float num7 = 0f;
-				foreach (Node node8 in this.untakenNodes)
+				Node closestNode = null;
+				float closestDistance = 0f;
+				foreach (Node untakenNode in this.untakenNodes)
 				{
-					float num8 = Vector2.Distance(node8.GetPosition_Vector2(), touchPosition);
-					if (node7 == null || num8 < num7)
+					float distance = Vector2.Distance(untakenNode.GetPosition_Vector2(), touchPosition);
+					if (closestNode == null || distance < closestDistance)
 					{
-						num7 = num8;
-						node7 = node8;
+						closestDistance = distance;
+						closestNode = untakenNode;
 					}
 				}
-				if (this.predator.GetInitialNode() != node7)
+				if (this.predator.GetInitialNode() != closestNode)
 				{
 					LevelEditorUI.UncertifyTrophies();
 				}
-				this.predator.SetInitialNode(node7);
+				this.predator.SetInitialNode(closestNode);
 				break;
 			}
 			}
@@ -610,13 +596,13 @@ public class LevelEditorSelectionManager : TouchListener
 		}
 		else
 		{
-			LevelEditorUI.SlideInSelectPanel(default(Vector2));
+			LevelEditorUI.SlideInSelectPanel();
 			switch (this.selectedItem)
 			{
 			case LevelEditorUI.EditorTool.Charge:
 				if (this.selectedItemDislodged)
 				{
-					this.charge.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 5f, (float)Mathf.RoundToInt(touchPosition.y)), 1f));
+					this.charge.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 5f, Mathf.RoundToInt(touchPosition.y)), 1f));
 				}
 				LevelEditorUI.UpdateSelectPanel_Charge(this.charge);
 				break;
@@ -639,35 +625,35 @@ public class LevelEditorSelectionManager : TouchListener
 			case LevelEditorUI.EditorTool.Node:
 				if (this.selectedItemDislodged)
 				{
-					this.node.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.node.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				LevelEditorUI.UpdateSelectPanel_Node(this.node);
 				break;
 			case LevelEditorUI.EditorTool.ChargeNode:
 				if (this.selectedItemDislodged)
 				{
-					this.chargeNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.chargeNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				LevelEditorUI.UpdateSelectPanel_ChargeNode(this.chargeNode);
 				break;
 			case LevelEditorUI.EditorTool.TeleportNode:
 				if (this.selectedItemDislodged)
 				{
-					this.teleportNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.teleportNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				LevelEditorUI.UpdateSelectPanel_TeleportNode(this.teleportNode);
 				break;
 			case LevelEditorUI.EditorTool.ClampNode:
 				if (this.selectedItemDislodged)
 				{
-					this.clampNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.clampNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				LevelEditorUI.UpdateSelectPanel_ClampNode(this.clampNode);
 				break;
 			case LevelEditorUI.EditorTool.PolymorphNode:
 				if (this.selectedItemDislodged)
 				{
-					this.polymorphNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3((float)Mathf.RoundToInt(touchPosition.x), 1f, (float)Mathf.RoundToInt(touchPosition.y)), 2f));
+					this.polymorphNode.SetPosition(LevelEditorSelectionManager.ClampPosition(new Vector3(Mathf.RoundToInt(touchPosition.x), 1f, Mathf.RoundToInt(touchPosition.y)), 2f));
 				}
 				LevelEditorUI.UpdateSelectPanel_PolymorphNode(this.polymorphNode);
 				break;
@@ -687,7 +673,7 @@ public class LevelEditorSelectionManager : TouchListener
 
 	public static void SetSelectedObject(LevelEditorUI.EditorTool objectType, GameObject obj)
 	{
-		if (!(LevelEditorSelectionManager.instance == null))
+		if (LevelEditorSelectionManager.instance != null)
 		{
 			if (LevelEditorSelectionManager.instance.specialActionDelegate == null)
 			{
@@ -847,7 +833,7 @@ public class LevelEditorSelectionManager : TouchListener
 				return;
 			}
 			LevelEditorUI.UncertifyTrophies();
-			LevelEditorSelectionManager.instance.dragDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_DecreaseXPosition);
+			LevelEditorSelectionManager.instance.dragDelegate += LevelEditorSelectionManager.OnTouchDrag_DecreaseXPosition;
 		}
 	}
 
@@ -912,7 +898,7 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Left Button.png");
-			LevelEditorSelectionManager.instance.dragDelegate -= new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_DecreaseXPosition);
+			LevelEditorSelectionManager.instance.dragDelegate -= LevelEditorSelectionManager.OnTouchDrag_DecreaseXPosition;
 		}
 	}
 
@@ -971,7 +957,7 @@ public class LevelEditorSelectionManager : TouchListener
 				return;
 			}
 			LevelEditorUI.UncertifyTrophies();
-			LevelEditorSelectionManager.instance.dragDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_IncreaseXPosition);
+			LevelEditorSelectionManager.instance.dragDelegate += LevelEditorSelectionManager.OnTouchDrag_IncreaseXPosition;
 		}
 	}
 
@@ -1036,7 +1022,7 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Right Button.png");
-			LevelEditorSelectionManager.instance.dragDelegate -= new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_IncreaseXPosition);
+			LevelEditorSelectionManager.instance.dragDelegate -= LevelEditorSelectionManager.OnTouchDrag_IncreaseXPosition;
 		}
 	}
 
@@ -1095,7 +1081,7 @@ public class LevelEditorSelectionManager : TouchListener
 				return;
 			}
 			LevelEditorUI.UncertifyTrophies();
-			LevelEditorSelectionManager.instance.dragDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_DecreaseYPosition);
+			LevelEditorSelectionManager.instance.dragDelegate += LevelEditorSelectionManager.OnTouchDrag_DecreaseYPosition;
 		}
 	}
 
@@ -1160,7 +1146,7 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Left Button.png");
-			LevelEditorSelectionManager.instance.dragDelegate -= new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_DecreaseYPosition);
+			LevelEditorSelectionManager.instance.dragDelegate -= LevelEditorSelectionManager.OnTouchDrag_DecreaseYPosition;
 		}
 	}
 
@@ -1219,7 +1205,7 @@ public class LevelEditorSelectionManager : TouchListener
 				return;
 			}
 			LevelEditorUI.UncertifyTrophies();
-			LevelEditorSelectionManager.instance.dragDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_IncreaseYPosition);
+			LevelEditorSelectionManager.instance.dragDelegate += LevelEditorSelectionManager.OnTouchDrag_IncreaseYPosition;
 		}
 	}
 
@@ -1284,7 +1270,7 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Right Button.png");
-			LevelEditorSelectionManager.instance.dragDelegate -= new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_IncreaseYPosition);
+			LevelEditorSelectionManager.instance.dragDelegate -= LevelEditorSelectionManager.OnTouchDrag_IncreaseYPosition;
 		}
 	}
 
@@ -1299,16 +1285,16 @@ public class LevelEditorSelectionManager : TouchListener
 			{
 				if (LevelEditorSelectionManager.instance.chargeNode != null)
 				{
-					int num = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() - 1;
-					if (num == 0)
+					int neededCharge = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() - 1;
+					if (neededCharge == 0)
 					{
-						num--;
+						neededCharge--;
 					}
-					LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(num);
+					LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(neededCharge);
 					LevelEditorUI.UpdateSelectPanel_ChargeNode(LevelEditorSelectionManager.instance.chargeNode);
 				}
 				LevelEditorUI.UncertifyTrophies();
-				LevelEditorSelectionManager.instance.dragDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_DecreaseCharge);
+				LevelEditorSelectionManager.instance.dragDelegate += LevelEditorSelectionManager.OnTouchDrag_DecreaseCharge;
 			}
 		}
 	}
@@ -1323,12 +1309,12 @@ public class LevelEditorSelectionManager : TouchListener
 				{
 					if (LevelEditorSelectionManager.instance.chargeNode != null)
 					{
-						int num = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() - 1;
-						if (num == 0)
+						int neededCharge = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() - 1;
+						if (neededCharge == 0)
 						{
-							num--;
+							neededCharge--;
 						}
-						LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(num);
+						LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(neededCharge);
 						LevelEditorUI.UpdateSelectPanel_ChargeNode(LevelEditorSelectionManager.instance.chargeNode);
 					}
 				}
@@ -1342,7 +1328,7 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Left Button.png");
-			LevelEditorSelectionManager.instance.dragDelegate -= new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_DecreaseCharge);
+			LevelEditorSelectionManager.instance.dragDelegate -= LevelEditorSelectionManager.OnTouchDrag_DecreaseCharge;
 		}
 	}
 
@@ -1357,16 +1343,16 @@ public class LevelEditorSelectionManager : TouchListener
 			{
 				if (LevelEditorSelectionManager.instance.chargeNode != null)
 				{
-					int num = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() + 1;
-					if (num == 0)
+					int neededCharge = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() + 1;
+					if (neededCharge == 0)
 					{
-						num++;
+						neededCharge++;
 					}
-					LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(num);
+					LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(neededCharge);
 					LevelEditorUI.UpdateSelectPanel_ChargeNode(LevelEditorSelectionManager.instance.chargeNode);
 				}
 				LevelEditorUI.UncertifyTrophies();
-				LevelEditorSelectionManager.instance.dragDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_IncreaseCharge);
+				LevelEditorSelectionManager.instance.dragDelegate += LevelEditorSelectionManager.OnTouchDrag_IncreaseCharge;
 			}
 		}
 	}
@@ -1381,12 +1367,12 @@ public class LevelEditorSelectionManager : TouchListener
 				{
 					if (LevelEditorSelectionManager.instance.chargeNode != null)
 					{
-						int num = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() + 1;
-						if (num == 0)
+						int neededCharge = LevelEditorSelectionManager.instance.chargeNode.GetNeededCharge() + 1;
+						if (neededCharge == 0)
 						{
-							num++;
+							neededCharge++;
 						}
-						LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(num);
+						LevelEditorSelectionManager.instance.chargeNode.SetNeededCharge(neededCharge);
 						LevelEditorUI.UpdateSelectPanel_ChargeNode(LevelEditorSelectionManager.instance.chargeNode);
 					}
 				}
@@ -1400,7 +1386,7 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Right Button.png");
-			LevelEditorSelectionManager.instance.dragDelegate -= new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.OnTouchDrag_IncreaseCharge);
+			LevelEditorSelectionManager.instance.dragDelegate -= LevelEditorSelectionManager.OnTouchDrag_IncreaseCharge;
 		}
 	}
 
@@ -1421,8 +1407,8 @@ public class LevelEditorSelectionManager : TouchListener
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage("Skull Button.png");
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				switch (LevelEditorSelectionManager.instance.selectedItem)
 				{
@@ -1532,8 +1518,8 @@ public class LevelEditorSelectionManager : TouchListener
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage(sender.getSpriteImageName().Replace(" Inverted.png", ".png"));
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				switch (LevelEditorSelectionManager.instance.selectedItem)
 				{
@@ -1618,8 +1604,8 @@ public class LevelEditorSelectionManager : TouchListener
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			sender.setSpriteImage(sender.getSpriteImageName().Replace(" Inverted.png", ".png"));
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				switch (LevelEditorSelectionManager.instance.selectedItem)
 				{
@@ -1718,11 +1704,11 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				LevelEditorUI.SlideOutSelectPanel();
-				LevelEditorSelectionManager.instance.specialActionDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.instance.PairTeleportNodeDelegate);
+				LevelEditorSelectionManager.instance.specialActionDelegate += LevelEditorSelectionManager.instance.PairTeleportNodeDelegate;
 				LevelEditorUI.UncertifyTrophies();
 			}
 			else
@@ -1735,34 +1721,33 @@ public class LevelEditorSelectionManager : TouchListener
 
 	private void PairTeleportNodeDelegate()
 	{
-		LevelEditorUI.SlideInSelectPanel(default(Vector2));
-		this.specialActionDelegate -= new LevelEditorSelectionManager.TouchDelegate(this.PairTeleportNodeDelegate);
+		LevelEditorUI.SlideInSelectPanel();
+		this.specialActionDelegate -= this.PairTeleportNodeDelegate;
 		LevelEditorUI.DehighlightPairNodeButton();
 		if (this.teleportNode == null)
 		{
 			return;
 		}
-		List<TeleportNode> allNodesOfType = NodeManager.GetAllNodesOfType<TeleportNode>();
 		Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-		TeleportNode teleportNode = null;
-		float num = 0f;
-		foreach (TeleportNode teleportNode2 in allNodesOfType)
+		TeleportNode closestTeleportNode = null;
+		float closestDistance = 0f;
+		foreach (TeleportNode otherTeleportNode in NodeManager.GetAllNodesOfType<TeleportNode>())
 		{
-			if (!(teleportNode2 == this.teleportNode))
+			if (otherTeleportNode != this.teleportNode)
 			{
-				float num2 = Vector2.Distance(teleportNode2.GetPosition_Vector2(), touchPositionConvertedToScreenSpace);
-				if (teleportNode == null || num2 < num)
+				float distance = Vector2.Distance(otherTeleportNode.GetPosition_Vector2(), touchPositionConvertedToScreenSpace);
+				if (closestTeleportNode == null || distance < closestDistance)
 				{
-					teleportNode = teleportNode2;
-					num = num2;
+					closestTeleportNode = otherTeleportNode;
+					closestDistance = distance;
 				}
 			}
 		}
-		if (teleportNode != null && num < 5f)
+		if (closestTeleportNode != null && closestDistance < 5f)
 		{
 			LevelEditorSelectionManager.instance.teleportNode.DehighlightObject_Editor();
-			this.teleportNode.SetTeleportNode(teleportNode);
-			teleportNode.SetTeleportNode(this.teleportNode);
+			this.teleportNode.SetTeleportNode(closestTeleportNode);
+			closestTeleportNode.SetTeleportNode(this.teleportNode);
 			this.teleportNode.HighlightObject_Editor();
 		}
 	}
@@ -1784,11 +1769,11 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				LevelEditorUI.SlideOutSelectPanel();
-				LevelEditorSelectionManager.instance.specialActionDelegate += new LevelEditorSelectionManager.TouchDelegate(LevelEditorSelectionManager.instance.ChooseInitialDirectionNodeDelegate);
+				LevelEditorSelectionManager.instance.specialActionDelegate += LevelEditorSelectionManager.instance.ChooseInitialDirectionNodeDelegate;
 				LevelEditorUI.UncertifyTrophies();
 			}
 			else
@@ -1801,8 +1786,8 @@ public class LevelEditorSelectionManager : TouchListener
 
 	private void ChooseInitialDirectionNodeDelegate()
 	{
-		LevelEditorUI.SlideInSelectPanel(default(Vector2));
-		this.specialActionDelegate -= new LevelEditorSelectionManager.TouchDelegate(this.ChooseInitialDirectionNodeDelegate);
+		LevelEditorUI.SlideInSelectPanel();
+		this.specialActionDelegate -= this.ChooseInitialDirectionNodeDelegate;
 		LevelEditorUI.DehighlightChooseInitialDirectionNode();
 		Charger charger = null;
 		Predator predator = null;
@@ -1832,28 +1817,27 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			node = predator.GetInitialNode();
 		}
-		List<NodeConnection> connections = node.GetConnections();
-		Node node2 = null;
-		float num = 0f;
-		foreach (NodeConnection nodeConnection in connections)
+		Node closestNode = null;
+		float closestDistance = 0f;
+		foreach (NodeConnection nodeConnection in node.GetConnections())
 		{
 			Node otherNode = nodeConnection.GetOtherNode(node);
-			float num2 = Vector2.Distance(otherNode.GetPosition_Vector2(), touchPositionConvertedToScreenSpace);
-			if (node2 == null || num2 < num)
+			float distance = Vector2.Distance(otherNode.GetPosition_Vector2(), touchPositionConvertedToScreenSpace);
+			if (closestNode == null || distance < closestDistance)
 			{
-				node2 = otherNode;
-				num = num2;
+				closestNode = otherNode;
+				closestDistance = distance;
 			}
 		}
-		if (node2 != null)
+		if (closestNode != null)
 		{
 			if (charger != null)
 			{
-				charger.SetInitialTargetNode(node2);
+				charger.SetInitialTargetNode(closestNode);
 			}
 			else if (predator != null)
 			{
-				predator.SetInitialTargetNode(node2);
+				predator.SetInitialTargetNode(closestNode);
 			}
 		}
 	}
@@ -1877,8 +1861,8 @@ public class LevelEditorSelectionManager : TouchListener
 			sender.SetCenterColor(Color.white);
 			((UITextInstance)sender.userData).setColorForAllLetters(Color.black);
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				if (LevelEditorSelectionManager.instance.nodeConnection != null)
 				{
@@ -1908,8 +1892,8 @@ public class LevelEditorSelectionManager : TouchListener
 			sender.SetCenterColor(Color.white);
 			((UITextInstance)sender.userData).setColorForAllLetters(Color.black);
 			Vector2 touchPositionConvertedToScreenSpace = TouchManager.GetTouchPositionConvertedToScreenSpace();
-			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * (float)Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * (float)Camera.main.pixelHeight);
-			if (((UITouchableSprite)sender).hitTest(touchPositionConvertedToScreenSpace))
+			touchPositionConvertedToScreenSpace = new Vector2(touchPositionConvertedToScreenSpace.x / 150f * Camera.main.pixelWidth, (100f - touchPositionConvertedToScreenSpace.y) / 100f * Camera.main.pixelHeight);
+			if (sender.hitTest(touchPositionConvertedToScreenSpace))
 			{
 				Node node = null;
 				if (LevelEditorSelectionManager.instance.selectedItem == LevelEditorUI.EditorTool.PositiveCharger && LevelEditorSelectionManager.instance.positiveCharger != null)
@@ -1960,9 +1944,9 @@ public class LevelEditorSelectionManager : TouchListener
 	{
 		if (position.x - bezzel < 12f && position.y + bezzel > 88f)
 		{
-			float num = 12f - position.x;
-			float num2 = position.y - 88f;
-			if (num < num2)
+			float depthX = 12f - position.x;
+			float depthY = position.y - 88f;
+			if (depthX < depthY)
 			{
 				return new Vector2(12f + bezzel, Mathf.Clamp(position.y, 0f + bezzel, 100f - bezzel));
 			}
@@ -1972,9 +1956,9 @@ public class LevelEditorSelectionManager : TouchListener
 		{
 			if (position.x + bezzel > 138f && position.y + bezzel > 88f)
 			{
-				float num3 = position.x - 138f;
-				float num4 = position.y - 88f;
-				if (num3 < num4)
+				float depthX = position.x - 138f;
+				float depthY = position.y - 88f;
+				if (depthX < depthY)
 				{
 					return new Vector2(138f - bezzel, Mathf.Clamp(position.y, 0f + bezzel, 100f - bezzel));
 				}
@@ -1989,8 +1973,8 @@ public class LevelEditorSelectionManager : TouchListener
 
 	private static Vector3 ClampPosition(Vector3 position, float bezzel)
 	{
-		Vector2 vector = LevelEditorSelectionManager.ClampPosition(new Vector2(position.x, position.z), bezzel);
-		return new Vector3(vector.x, position.y, vector.y);
+		Vector2 clampedPosition = LevelEditorSelectionManager.ClampPosition(new Vector2(position.x, position.z), bezzel);
+		return new Vector3(clampedPosition.x, position.y, clampedPosition.y);
 	}
 
 	private delegate void TouchDelegate();
