@@ -11,7 +11,7 @@ public class LevelConstructor : MonoBehaviour
 	/*----------------------------------------------------------------------------
 	|--  LoadLevel()
 	|
-	|   Resets the current level data with the data from the inputed level avareness.
+	|   Resets the current level data with the data from the inputed level object.
 	 ----------------------------------------------------------------------------*/
 	public static void LoadLevel(Level levelData)
 	{
@@ -73,11 +73,11 @@ public class LevelConstructor : MonoBehaviour
 	/*----------------------------------------------------------------------------
 	|--  BuildLevelFromEditor()
 	|
-	|   Builds the level data from the editor as a level avareness.
+	|   Builds the level data from the editor as a level object.
 	 ----------------------------------------------------------------------------*/
 	public static Level BuildLevelFromEditor()
 	{
-		Level __level = new Level();
+		Level level = new Level();
 
 		GameObject[] nodes = GameObject.FindGameObjectsWithTag("Node");
 
@@ -88,7 +88,7 @@ public class LevelConstructor : MonoBehaviour
 			node.position = new SerializableVector2(nodeRef.GetPosition_Vector2());
 			node.shape = nodeRef.GetNodeShape();
 			node.direction = nodeRef.GetRotationDirection();
-			__level.nodes.Add(node);
+			level.nodes.Add(node);
 		}
 
 		nodes = GameObject.FindGameObjectsWithTag("Teleport Node");
@@ -104,7 +104,7 @@ public class LevelConstructor : MonoBehaviour
 
 			node.shape = nodeRef.GetNodeShape();
 			node.direction = nodeRef.GetRotationDirection();
-			__level.teleportNodes.Add(node);
+			level.teleportNodes.Add(node);
 		}
 
 		nodes = GameObject.FindGameObjectsWithTag("Charge Node");
@@ -117,7 +117,7 @@ public class LevelConstructor : MonoBehaviour
 			node.neededCharge = nodes[i].GetComponent<ChargeNode>().GetNeededCharge();
 			node.shape = nodeRef.GetNodeShape();
 			node.direction = nodeRef.GetRotationDirection();
-			__level.chargeNodes.Add(node);
+			level.chargeNodes.Add(node);
 		}
 
 		nodes = GameObject.FindGameObjectsWithTag("Clamp Node");
@@ -129,7 +129,7 @@ public class LevelConstructor : MonoBehaviour
 			node.position = new SerializableVector2(nodeRef.GetPosition_Vector2());
 			node.shape = nodeRef.GetNodeShape();
 			node.direction = nodeRef.GetRotationDirection();
-			__level.clampNodes.Add(node);
+			level.clampNodes.Add(node);
 		}
 
 		nodes = GameObject.FindGameObjectsWithTag("Polymorph Node");
@@ -140,7 +140,7 @@ public class LevelConstructor : MonoBehaviour
 			Level.PolymorphNode node = new Level.PolymorphNode();
 			node.position = new SerializableVector2(nodeRef.GetPosition_Vector2());
 			node.direction = nodeRef.GetRotationDirection();
-			__level.polymorphNodes.Add(node);
+			level.polymorphNodes.Add(node);
 		}
 
 		GameObject[] charges = GameObject.FindGameObjectsWithTag("Charge");
@@ -149,7 +149,7 @@ public class LevelConstructor : MonoBehaviour
 		{
 			Level.Charge charge = new Level.Charge();
 			charge.position = new SerializableVector2(charges[i].transform.position.x, charges[i].transform.position.z);
-			__level.charges.Add(charge);
+			level.charges.Add(charge);
 		}
 
 		GameObject[] nodeConnections = GameObject.FindGameObjectsWithTag("Node Connection");
@@ -161,7 +161,7 @@ public class LevelConstructor : MonoBehaviour
 			connection.node1Position = new SerializableVector2(connectionRef.GetNodes().first.GetPosition_Vector2());
 			connection.node2Position = new SerializableVector2(connectionRef.GetNodes().second.GetPosition_Vector2());
 			connection.permanent = connectionRef.GetPermanentConnection();
-			__level.nodeConnections.Add(connection);
+			level.nodeConnections.Add(connection);
 		}
 
 		GameObject[] positiveChargers = GameObject.FindGameObjectsWithTag("Positive Charger");
@@ -173,7 +173,7 @@ public class LevelConstructor : MonoBehaviour
 			charger.position = new SerializableVector2(positiveChargers[i].transform.position.x, positiveChargers[i].transform.position.z);
 			if(chargerRef.GetInitialTargetNode() != null)
 				charger.initialTargetNodePosition = new SerializableVector2(chargerRef.GetInitialTargetNode().GetPosition_Vector2());
-			__level.positiveChargers.Add(charger);
+			level.positiveChargers.Add(charger);
 		}
 
 		GameObject[] negativeChargers = GameObject.FindGameObjectsWithTag("Negative Charger");
@@ -185,7 +185,7 @@ public class LevelConstructor : MonoBehaviour
 			charger.position = new SerializableVector2(negativeChargers[i].transform.position.x, negativeChargers[i].transform.position.z);
 			if(chargerRef.GetInitialTargetNode() != null)
 				charger.initialTargetNodePosition = new SerializableVector2(chargerRef.GetInitialTargetNode().GetPosition_Vector2());
-			__level.negativeChargers.Add(charger);
+			level.negativeChargers.Add(charger);
 		}
 
 		GameObject[] predators = GameObject.FindGameObjectsWithTag("Predator");
@@ -197,10 +197,10 @@ public class LevelConstructor : MonoBehaviour
 			predator.position = new SerializableVector2(predators[i].transform.position.x, predators[i].transform.position.z);
 			if(predatorRef.GetInitialTargetNode() != null)
 				predator.initialTargetNodePosition = new SerializableVector2(predatorRef.GetInitialTargetNode().GetPosition_Vector2());
-			__level.predators.Add(predator);
+			level.predators.Add(predator);
 		}
 
-		return __level;
+		return level;
 	}
 
 	/*----------------------------------------------------------------------------
@@ -212,10 +212,10 @@ public class LevelConstructor : MonoBehaviour
 	{
 		foreach(Level.Node node in currentLevel.nodes)
 		{
-			Node __node = ObjectPools.GetPoolObject_Editor<Node>();
-			__node.SetPosition(node.GetPosition());
-			__node.SetNodeShape(node.shape);
-			__node.SetRotationDirection(node.direction);
+			Node newNode = ObjectPools.GetPoolObject_Editor<Node>();
+			newNode.SetPosition(node.GetPosition());
+			newNode.SetNodeShape(node.shape);
+			newNode.SetRotationDirection(node.direction);
 		}
 
 		foreach(Level.ChargeNode cNode in currentLevel.chargeNodes)
@@ -286,9 +286,9 @@ public class LevelConstructor : MonoBehaviour
 
 		foreach(Level.Predator predator in currentLevel.predators)
 		{
-			Predator __predator = ObjectPools.GetPoolObject_Editor<Predator>();
-			__predator.SetInitialNode(NodeManager.GetNodeAtPosition(predator.GetPosition()));
-			__predator.SetInitialTargetNode(NodeManager.GetNodeAtPosition(predator.GetInitialTargetNodePosition()));
+			Predator newPredator = ObjectPools.GetPoolObject_Editor<Predator>();
+			newPredator.SetInitialNode(NodeManager.GetNodeAtPosition(predator.GetPosition()));
+			newPredator.SetInitialTargetNode(NodeManager.GetNodeAtPosition(predator.GetInitialTargetNodePosition()));
 		}
 	}
 
@@ -301,8 +301,8 @@ public class LevelConstructor : MonoBehaviour
 	{
 		foreach(Level.Node node in currentLevel.nodes)
 		{
-			Node __node = ObjectPools.GetPoolObject<Node>();
-			__node.InitializeNode(node.GetPosition(), node.shape, node.direction);
+			Node newNode = ObjectPools.GetPoolObject<Node>();
+			newNode.InitializeNode(node.GetPosition(), node.shape, node.direction);
 		}
 
 		foreach(Level.ChargeNode cNode in currentLevel.chargeNodes)
@@ -362,8 +362,8 @@ public class LevelConstructor : MonoBehaviour
 
 		foreach(Level.Predator predator in currentLevel.predators)
 		{
-			Predator __predator = ObjectPools.GetPoolObject<Predator>();
-			__predator.InitializePredator(NodeManager.GetNodeAtPosition(predator.GetPosition()), NodeManager.GetNodeAtPosition(predator.GetInitialTargetNodePosition()));
+			Predator newPredator = ObjectPools.GetPoolObject<Predator>();
+			newPredator.InitializePredator(NodeManager.GetNodeAtPosition(predator.GetPosition()), NodeManager.GetNodeAtPosition(predator.GetInitialTargetNodePosition()));
 		}
 
 		ConnectionDistanceUI.SetMaxDistance(currentLevel.maxDistance);
