@@ -169,39 +169,39 @@ public class LevelSelectorUI : MonoBehaviour
                 if(levelUnlocked[page, i] == LevelLock.Unlocked)
                 {
                     // add level stat trophies
-                    if(levelRecords_Trophies[page, i, 0])
+                    if(levelRecords_Trophies[page, i, RECORDS_Actions])
                     {
-                        levelTrophies[page, i, 0] = UISprite.create(pageToolkits[page], "Action Trophy.png", 0, 0);
-                        levelTrophies[page, i, 0].parentUIObject = levels[page, i];
-                        levelTrophies[page, i, 0].setSize(levels[page, i].width / 4, levels[page, i].height / 4);
-                        levelTrophies[page, i, 0].positionFromTopLeft(0.175f, 0);                        
-                        levelTrophies[page, i, 0].color = Color.black;
+                        levelTrophies[page, i, RECORDS_Actions] = UISprite.create(pageToolkits[page], "Action Trophy.png", 0, 0);
+                        levelTrophies[page, i, RECORDS_Actions].parentUIObject = levels[page, i];
+                        levelTrophies[page, i, RECORDS_Actions].setSize(levels[page, i].width / 4, levels[page, i].height / 4);
+                        levelTrophies[page, i, RECORDS_Actions].positionFromTopLeft(0.175f, 0);                        
+                        levelTrophies[page, i, RECORDS_Actions].color = Color.black;
                     }
-                    if(levelRecords_Trophies[page, i, 1])
+                    if(levelRecords_Trophies[page, i, RECORDS_Time])
                     {
-                        levelTrophies[page, i, 1] = UISprite.create(pageToolkits[page], "Time Trophy.png", 0, 0);
-                        levelTrophies[page, i, 1].parentUIObject = levels[page, i];  
-                        levelTrophies[page, i, 1].setSize(levels[page, i].width / 4, levels[page, i].height / 4);
-                        levelTrophies[page, i, 1].positionFromTopRight(0.175f, 0);                        
-                        levelTrophies[page, i, 1].color = Color.black;
+                        levelTrophies[page, i, RECORDS_Time] = UISprite.create(pageToolkits[page], "Time Trophy.png", 0, 0);
+                        levelTrophies[page, i, RECORDS_Time].parentUIObject = levels[page, i];  
+                        levelTrophies[page, i, RECORDS_Time].setSize(levels[page, i].width / 4, levels[page, i].height / 4);
+                        levelTrophies[page, i, RECORDS_Time].positionFromTopRight(0.175f, 0);                        
+                        levelTrophies[page, i, RECORDS_Time].color = Color.black;
                     }
 
                     // add level details
-                    levelDetails[page, i, 0] = textFontForPage[page].addTextInstance(page + 1 + "-" + (i + 1), 0, 0, levelTextScale); 
-                    levelDetails[page, i, 0].parentUIObject = levels[page, i];
-                    levelDetails[page, i, 0].positionFromTop(0.15f);
-                    levelDetails[page, i, 0].setColorForAllLetters(Color.black);
-                    levelDetails[page, i, 0].depth = -1;
+                    levelDetails[page, i, DETAILS_LevelName] = textFontForPage[page].addTextInstance(page + 1 + "-" + (i + 1), 0, 0, levelTextScale); 
+                    levelDetails[page, i, DETAILS_LevelName].parentUIObject = levels[page, i];
+                    levelDetails[page, i, DETAILS_LevelName].positionFromTop(0.15f);
+                    levelDetails[page, i, DETAILS_LevelName].setColorForAllLetters(Color.black);
+                    levelDetails[page, i, DETAILS_LevelName].depth = -1;
 
-                    levelDetails[page, i, 1] = textFontForPage[page].addTextInstance("Actions :: " + (levelRecords[page, i, 0] < 0 ? "___" : levelRecords[page, i, 0].ToString()), 0, 0, levelTextScale * 0.50f);  
-                    levelDetails[page, i, 1].parentUIObject = levels[page, i];
-                    levelDetails[page, i, 1].positionFromTop(0.55f);
-                    levelDetails[page, i, 1].setColorForAllLetters(Color.black);
+                    levelDetails[page, i, DETAILS_Actions] = textFontForPage[page].addTextInstance("Actions :: " + (levelRecords[page, i, RECORDS_Actions] < 0 ? "___" : levelRecords[page, i, RECORDS_Actions].ToString()), 0, 0, levelTextScale * 0.50f);  
+                    levelDetails[page, i, DETAILS_Actions].parentUIObject = levels[page, i];
+                    levelDetails[page, i, DETAILS_Actions].positionFromTop(0.55f);
+                    levelDetails[page, i, DETAILS_Actions].setColorForAllLetters(Color.black);
 
-                    levelDetails[page, i, 2] = textFontForPage[page].addTextInstance("Time :: " + (levelRecords[page, i, 1] < 0 ? "___" : levelRecords[page, i, 1].ToString()), 0, 0, levelTextScale * 0.50f);  
-                    levelDetails[page, i, 2].parentUIObject = levels[page, i];
-                    levelDetails[page, i, 2].positionFromBottom(0.05f);
-                    levelDetails[page, i, 2].setColorForAllLetters(Color.black);
+                    levelDetails[page, i, DETAILS_Time] = textFontForPage[page].addTextInstance("Time :: " + (levelRecords[page, i, RECORDS_Time] < 0 ? "___" : levelRecords[page, i, RECORDS_Time].ToString()), 0, 0, levelTextScale * 0.50f);  
+                    levelDetails[page, i, DETAILS_Time].parentUIObject = levels[page, i];
+                    levelDetails[page, i, DETAILS_Time].positionFromBottom(0.05f);
+                    levelDetails[page, i, DETAILS_Time].setColorForAllLetters(Color.black);
                 }
                 else
                 {
@@ -256,35 +256,35 @@ public class LevelSelectorUI : MonoBehaviour
 
                 if(instance.levelUnlocked[pageIndex, levelIndex] == LevelLock.Unlocked)
                 {
-                    if(instance.levelRecords_Trophies[pageIndex, levelIndex, 0])                
+                    if(instance.levelRecords_Trophies[pageIndex, levelIndex, RECORDS_Actions])                
                     {
-                        instance.levelTrophies[pageIndex, levelIndex, 0].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
+                        instance.levelTrophies[pageIndex, levelIndex, RECORDS_Actions].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
                         {
-                            instance.levelTrophies[pageIndex, levelIndex, 0].hidden = true;
+                            instance.levelTrophies[pageIndex, levelIndex, RECORDS_Actions].hidden = true;
                         };    
                     }
                     
-                    if(instance.levelRecords_Trophies[pageIndex, levelIndex, 1])
+                    if(instance.levelRecords_Trophies[pageIndex, levelIndex, RECORDS_Time])
                     {
-                        instance.levelTrophies[pageIndex, levelIndex, 1].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
+                        instance.levelTrophies[pageIndex, levelIndex, RECORDS_Time].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
                         {
-                            instance.levelTrophies[pageIndex, levelIndex, 1].hidden = true;
+                            instance.levelTrophies[pageIndex, levelIndex, RECORDS_Time].hidden = true;
                         };                    
                     }
                     
-                    instance.levelDetails[pageIndex, levelIndex, 0].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
+                    instance.levelDetails[pageIndex, levelIndex, DETAILS_LevelName].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
                     {
-                        instance.levelDetails[pageIndex, levelIndex, 0].hidden = true;
+                        instance.levelDetails[pageIndex, levelIndex, DETAILS_LevelName].hidden = true;
                     };
                     
-                    instance.levelDetails[pageIndex, levelIndex, 1].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
+                    instance.levelDetails[pageIndex, levelIndex, DETAILS_Actions].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
                     {
-                        instance.levelDetails[pageIndex, levelIndex, 1].hidden = true;
+                        instance.levelDetails[pageIndex, levelIndex, DETAILS_Actions].hidden = true;
                     };
 
-                    instance.levelDetails[pageIndex, levelIndex, 2].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
+                    instance.levelDetails[pageIndex, levelIndex, DETAILS_Time].alphaTo(0.5F, 0, Easing.Linear.easeInOut).onComplete = () =>
                     {
-                        instance.levelDetails[pageIndex, levelIndex, 2].hidden = true;
+                        instance.levelDetails[pageIndex, levelIndex, DETAILS_Time].hidden = true;
                     };
                 }
             }
@@ -325,25 +325,25 @@ public class LevelSelectorUI : MonoBehaviour
 
                 if(instance.levelUnlocked[instance.curPage, i] == LevelLock.Unlocked)
                 {                
-                    if(instance.levelRecords_Trophies[instance.curPage, i, 0])
+                    if(instance.levelRecords_Trophies[instance.curPage, i, RECORDS_Actions])
                     {
-                        instance.levelTrophies[instance.curPage, i, 0].hidden = false;
-                        instance.levelTrophies[instance.curPage, i, 0].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
+                        instance.levelTrophies[instance.curPage, i, RECORDS_Actions].hidden = false;
+                        instance.levelTrophies[instance.curPage, i, RECORDS_Actions].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
                     }
-                    if(instance.levelRecords_Trophies[instance.curPage, i, 1])
+                    if(instance.levelRecords_Trophies[instance.curPage, i, RECORDS_Time])
                     {
-                        instance.levelTrophies[instance.curPage, i, 1].hidden = false;                    
-                        instance.levelTrophies[instance.curPage, i, 1].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
+                        instance.levelTrophies[instance.curPage, i, RECORDS_Time].hidden = false;                    
+                        instance.levelTrophies[instance.curPage, i, RECORDS_Time].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
                     }
 
-                    instance.levelDetails[instance.curPage, i, 0].hidden = false;                    
-                    instance.levelDetails[instance.curPage, i, 0].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
+                    instance.levelDetails[instance.curPage, i, DETAILS_LevelName].hidden = false;                    
+                    instance.levelDetails[instance.curPage, i, DETAILS_LevelName].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
 
-                    instance.levelDetails[instance.curPage, i, 1].hidden = false;                    
-                    instance.levelDetails[instance.curPage, i, 1].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
+                    instance.levelDetails[instance.curPage, i, DETAILS_Actions].hidden = false;                    
+                    instance.levelDetails[instance.curPage, i, DETAILS_Actions].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
                     
-                    instance.levelDetails[instance.curPage, i, 2].hidden = false;                    
-                    instance.levelDetails[instance.curPage, i, 2].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
+                    instance.levelDetails[instance.curPage, i, DETAILS_Time].hidden = false;                    
+                    instance.levelDetails[instance.curPage, i, DETAILS_Time].alphaTo(0.5F, 1F, Easing.Linear.easeInOut);
                 }
             }
         }
@@ -525,7 +525,7 @@ public class LevelSelectorUI : MonoBehaviour
         hitTouchPos = new Vector2(hitTouchPos.x / 150 * Camera.main.pixelWidth, 
                                   (100 - hitTouchPos.y) / 100 * Camera.main.pixelHeight);
 
-        if(((UITouchableSprite)sender).hitTest(hitTouchPos))
+        if(sender.hitTest(hitTouchPos))
         {
             if(levelUnlocked[page, level] == LevelLock.Unlocked)
             {
@@ -626,7 +626,7 @@ public class LevelSelectorUI : MonoBehaviour
         Vector2 hitTouchPos = TouchManager.GetTouchPositionConvertedToScreenSpace();
         hitTouchPos = new Vector2(hitTouchPos.x / 150 * Camera.main.pixelWidth, (100 - hitTouchPos.y) / 100 * Camera.main.pixelHeight);
 
-        if(((UITouchableSprite)sender).hitTest(hitTouchPos))
+        if(sender.hitTest(hitTouchPos))
         {
             if( (int)sender.userData == -1 )
             {
@@ -673,49 +673,49 @@ public class LevelSelectorUI : MonoBehaviour
                 }
 
                 // add level details
-                instance.levelDetails[page, level, 0] = instance.textFontForPage[page].addTextInstance(page + 1 + "-" + (level + 1), 0, 0, levelTextScale);  
-                instance.levelDetails[page, level, 0].parentUIObject = instance.levels[page, level];
-                instance.levelDetails[page, level, 0].positionFromTop(0.15f);
-                instance.levelDetails[page, level, 0].depth = -1;
+                instance.levelDetails[page, level, DETAILS_LevelName] = instance.textFontForPage[page].addTextInstance(page + 1 + "-" + (level + 1), 0, 0, levelTextScale);  
+                instance.levelDetails[page, level, DETAILS_LevelName].parentUIObject = instance.levels[page, level];
+                instance.levelDetails[page, level, DETAILS_LevelName].positionFromTop(0.15f);
+                instance.levelDetails[page, level, DETAILS_LevelName].depth = -1;
                 
                 if(instance.curPage == page)
                 {
-                    instance.levelDetails[page, level, 0].hidden = true;
-                    instance.levelDetails[page, level, 0].setColorForAllLetters(new Color(0,0,0,0));
+                    instance.levelDetails[page, level, DETAILS_LevelName].hidden = true;
+                    instance.levelDetails[page, level, DETAILS_LevelName].setColorForAllLetters(new Color(0,0,0,0));
                 }
                 else
                 {
-                    instance.levelDetails[page, level, 0].setColorForAllLetters(Color.black);
+                    instance.levelDetails[page, level, DETAILS_LevelName].setColorForAllLetters(Color.black);
                 }
 
-                instance.levelDetails[page, level, 1] = instance.textFontForPage[page].addTextInstance("Actions :: " + (instance.levelRecords[page, level, 0] < 0 ? "___" : instance.levelRecords[page, level, 0].ToString()), 0, 0, levelTextScale * 0.50f);  
-                instance.levelDetails[page, level, 1].parentUIObject = instance.levels[page, level];
-                instance.levelDetails[page, level, 1].positionFromTop(0.55f);
-                instance.levelDetails[page, level, 1].depth = -1;
+                instance.levelDetails[page, level, DETAILS_Actions] = instance.textFontForPage[page].addTextInstance("Actions :: " + (instance.levelRecords[page, level, RECORDS_Actions] < 0 ? "___" : instance.levelRecords[page, level, RECORDS_Actions].ToString()), 0, 0, levelTextScale * 0.50f);  
+                instance.levelDetails[page, level, DETAILS_Actions].parentUIObject = instance.levels[page, level];
+                instance.levelDetails[page, level, DETAILS_Actions].positionFromTop(0.55f);
+                instance.levelDetails[page, level, DETAILS_Actions].depth = -1;
                 
                 if(instance.curPage == page)
                 {
-                    instance.levelDetails[page, level, 1].hidden = true;
-                    instance.levelDetails[page, level, 1].setColorForAllLetters(new Color(0,0,0,0));
+                    instance.levelDetails[page, level, DETAILS_Actions].hidden = true;
+                    instance.levelDetails[page, level, DETAILS_Actions].setColorForAllLetters(new Color(0,0,0,0));
                 }
                 else
                 {
-                    instance.levelDetails[page, level, 1].setColorForAllLetters(Color.black);
+                    instance.levelDetails[page, level, DETAILS_Actions].setColorForAllLetters(Color.black);
                 }
 
-                instance.levelDetails[page, level, 2] = instance.textFontForPage[page].addTextInstance("Time :: " + (instance.levelRecords[page, level, 1] < 0 ? "___" : instance.levelRecords[page, level, 1].ToString()), 0, 0, levelTextScale * 0.50f);  
-                instance.levelDetails[page, level, 2].parentUIObject = instance.levels[page, level];
-                instance.levelDetails[page, level, 2].positionFromBottom(0.05f);
-                instance.levelDetails[page, level, 2].depth = -1;
+                instance.levelDetails[page, level, DETAILS_Time] = instance.textFontForPage[page].addTextInstance("Time :: " + (instance.levelRecords[page, level, RECORDS_Time] < 0 ? "___" : instance.levelRecords[page, level, RECORDS_Time].ToString()), 0, 0, levelTextScale * 0.50f);  
+                instance.levelDetails[page, level, DETAILS_Time].parentUIObject = instance.levels[page, level];
+                instance.levelDetails[page, level, DETAILS_Time].positionFromBottom(0.05f);
+                instance.levelDetails[page, level, DETAILS_Time].depth = -1;
                 
                 if(instance.curPage == page)
                 {
-                    instance.levelDetails[page, level, 2].hidden = true;
-                    instance.levelDetails[page, level, 2].setColorForAllLetters(new Color(0,0,0,0));
+                    instance.levelDetails[page, level, DETAILS_Time].hidden = true;
+                    instance.levelDetails[page, level, DETAILS_Time].setColorForAllLetters(new Color(0,0,0,0));
                 }
                 else
                 {
-                    instance.levelDetails[page, level, 2].setColorForAllLetters(Color.black);
+                    instance.levelDetails[page, level, DETAILS_Time].setColorForAllLetters(Color.black);
                 }
             }
         }

@@ -33,14 +33,14 @@ public partial class LevelEditorUI : MonoBehaviour {
 
                     foreach (Charger charger in chargers)
                     {
-                        if (charger.GetInitialTargetNode() == (Node)node)
+                        if (charger.GetInitialTargetNode() == node)
                         {
                             referencingChargers.Add(charger);
                         }
                     }
                     foreach (Predator predator in predators)
                     {
-                        if (predator.GetInitialTargetNode() == (Node)node)
+                        if (predator.GetInitialTargetNode() == node)
                         {
                             referencingPredators.Add(predator);
                         }

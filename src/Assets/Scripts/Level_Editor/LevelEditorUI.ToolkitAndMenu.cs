@@ -97,10 +97,10 @@ public partial class LevelEditorUI : MonoBehaviour
 
 		//change texture
 		sender.SetCenterColor(Color.black);
-		UISprite otherSprite = (UISprite)(object)sender.userData;
+		UISprite otherSprite = (UISprite)sender.userData;
 		otherSprite.color = Color.white;
 
-		UITextInstance text = (UITextInstance)(object)otherSprite.userData;
+		UITextInstance text = (UITextInstance)otherSprite.userData;
 		text.setColorForAllLetters(new Color(1,1,1, text.color.a));
 
 		SoundManager.PlayDumbSound(SoundManager.doubleClickDownClip);
@@ -112,10 +112,10 @@ public partial class LevelEditorUI : MonoBehaviour
 
 		//change texture
 		sender.SetCenterColor(Color.white);
-		UISprite otherSprite = (UISprite)(object)sender.userData;
+		UISprite otherSprite = (UISprite)sender.userData;
 		otherSprite.color = Color.black;
 
-		UITextInstance text = (UITextInstance)(object)otherSprite.userData;
+		UITextInstance text = (UITextInstance)otherSprite.userData;
 		text.setColorForAllLetters(new Color(0,0,0, text.color.a));
 
 		SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
