@@ -44,7 +44,7 @@ public class ClampNode : Node
 			directionArrow.FadeArrowOut();
 		}
 	}
-	public void UnregisterClampedCharger(Predator clampedPredator)
+	public void UnregisterClampedPredator(Predator clampedPredator)
 	{
 		if(clampedPredator == this.clampedPredator)
 		{
