@@ -41,7 +41,7 @@ public class EditorTests
 	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 
 	[Fact]
-	public void E1_the_tool_list_opens_and_sets_the_tool()
+	public void the_tool_list_opens_and_sets_the_tool()
 	{
 		OpenEditor();
 		Game.Tap(TOOL_X, TOOL_Y);
@@ -55,7 +55,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void E2_placing_tools_put_their_objects_on_the_grid_and_on_nodes()
+	public void placing_tools_put_their_objects_on_the_grid_and_on_nodes()
 	{
 		OpenEditor();
 		Place(LevelEditorUI.EditorTool.Node, 30, 50);
@@ -79,7 +79,7 @@ public class EditorTests
 	static Node NodeAt(float x, float z) { return NodeManager.GetNodeAtPosition(new Vector2(x, z)); }
 
 	[Fact]
-	public void E3_a_selected_node_moves_turns_changes_shape_and_is_destroyed_from_the_select_panel()
+	public void a_selected_node_moves_turns_changes_shape_and_is_destroyed_from_the_select_panel()
 	{
 		OpenEditor();
 		Place(LevelEditorUI.EditorTool.Node, 30, 50);
@@ -108,7 +108,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void E3_connections_become_permanent_teleport_nodes_pair_and_chargers_take_a_direction()
+	public void connections_become_permanent_teleport_nodes_pair_and_chargers_take_a_direction()
 	{
 		OpenEditor();
 		Place(LevelEditorUI.EditorTool.Node, 30, 50);
@@ -150,7 +150,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void E4_level_settings_are_edited_and_errors_fixed_from_their_page()
+	public void level_settings_are_edited_and_errors_fixed_from_their_page()
 	{
 		OpenEditor();
 		Assert.True(Game.Shows("I'm a hint!"));
@@ -200,7 +200,7 @@ public class EditorTests
 	static Vector2[] Positions(string tag) { return GameObject.FindGameObjectsWithTag(tag).Select(g => new Vector2(g.transform.position.x, g.transform.position.z)).OrderBy(p => p.x).ToArray(); }
 
 	[Fact]
-	public void E5_levels_are_saved_started_anew_loaded_back_and_deleted()
+	public void levels_are_saved_started_anew_loaded_back_and_deleted()
 	{
 		OpenEditor();
 		Place(LevelEditorUI.EditorTool.Node, 30, 50);
@@ -262,7 +262,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void E6_a_playtest_plays_restarts_stops_and_certifies_the_trophies_when_won()
+	public void a_playtest_plays_restarts_stops_and_certifies_the_trophies_when_won()
 	{
 		OpenEditor();
 		BuildWinnableLevel();
@@ -295,7 +295,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void E7_main_menu_leaves_the_editor_for_the_main_menu()
+	public void main_menu_leaves_the_editor_for_the_main_menu()
 	{
 		OpenEditor();
 		Place(LevelEditorUI.EditorTool.Node, 30, 50);

@@ -14,7 +14,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M1_the_main_menu_slides_in_over_the_running_circuit()
+	public void the_main_menu_slides_in_over_the_running_circuit()
 	{
 		Game.Start();
 		Assert.True(Game.Shows("Level\\nSelect"));
@@ -28,7 +28,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_L1_level_select_shows_page_one_with_level_one_open_and_the_rest_black()
+	public void level_select_shows_page_one_with_level_one_open_and_the_rest_black()
 	{
 		Game.Start();
 		Game.Tap(LEVEL_SELECT_X, SIDE_Y, 2f);
@@ -43,7 +43,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_the_level_editor_stays_locked_in_the_demo()
+	public void the_level_editor_stays_locked_in_the_demo()
 	{
 		Game.Start();
 		Game.Tap(LEVEL_EDITOR_X, SIDE_Y);
@@ -52,7 +52,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_options_slide_in_and_out()
+	public void options_slide_in_and_out()
 	{
 		Game.Start();
 		Game.Tap(OPTIONS_X, OPTIONS_Y, 2f);
@@ -65,7 +65,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_records_count_the_saved_unlocks_and_trophies()
+	public void records_count_the_saved_unlocks_and_trophies()
 	{
 		string data = Game.NewData();
 		PlayerPrefs.SetInt("Level 1-2:Unlocked", 1);
@@ -81,7 +81,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_the_volume_sliders_set_and_keep_the_volumes()
+	public void the_volume_sliders_set_and_keep_the_volumes()
 	{
 		string data = Game.Start();
 		OpenOptionsPage(600, 320);
@@ -102,7 +102,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_credits_show_their_lines()
+	public void credits_show_their_lines()
 	{
 		Game.Start();
 		OpenOptionsPage(360, 480);
@@ -113,7 +113,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_inversion_toggles_with_ten_trophies_and_is_kept()
+	public void inversion_toggles_with_ten_trophies_and_is_kept()
 	{
 		string data = Game.NewData();
 		for (int level = 1; level <= 5; level++)
@@ -140,7 +140,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void L2_an_unlocked_level_is_built_and_played()
+	public void an_unlocked_level_is_built_and_played()
 	{
 		Game.Start();
 		Game.Tap(LEVEL_SELECT_X, SIDE_Y, 2f);
@@ -154,7 +154,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void L3_L4_locked_levels_and_pages_say_so_and_home_returns_to_the_main_menu()
+	public void locked_levels_and_pages_say_so_and_home_returns_to_the_main_menu()
 	{
 		Game.Start();
 		Game.Tap(LEVEL_SELECT_X, SIDE_Y, 2f);

@@ -44,7 +44,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G11_levels_one_to_eight_are_won_in_turn_up_to_the_demo_end()
+	public void levels_one_to_eight_are_won_in_turn_up_to_the_demo_end()
 	{
 		PlayLevel(1);
 		for (int level = 1; level <= 8; level++)
@@ -82,7 +82,7 @@ public class PlayTests
 	static Level.Node Circle(float x, float z) { return new Level.Node { position = new SerializableVector2(x, z) }; }
 
 	[Fact]
-	public void G1_dragging_from_node_to_node_connects_them_for_one_action()
+	public void dragging_from_node_to_node_connects_them_for_one_action()
 	{
 		PlayLevel(1);
 		Game.DragWorld(60, 50, 120, 50, 0.1f);
@@ -94,7 +94,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G1_a_connection_past_the_maximum_distance_or_across_a_node_fails()
+	public void a_connection_past_the_maximum_distance_or_across_a_node_fails()
 	{
 		PlayLevel(5);
 		Game.DragWorld(60, 30, 130, 70);
@@ -113,7 +113,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G2_a_tapped_connection_is_highlighted_then_removed_unless_permanent()
+	public void a_tapped_connection_is_highlighted_then_removed_unless_permanent()
 	{
 		PlayLevel(1);
 		Game.DragWorld(60, 50, 120, 50);
@@ -130,7 +130,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G3_a_tapped_node_flips_its_rotation_for_one_action()
+	public void a_tapped_node_flips_its_rotation_for_one_action()
 	{
 		PlayLevel(2);
 		Node node = NodeManager.GetNodeAtPosition(new Vector2(60, 50));
@@ -141,7 +141,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G4_a_won_level_saves_records_and_trophies_and_unlocks_the_next()
+	public void a_won_level_saves_records_and_trophies_and_unlocks_the_next()
 	{
 		// entered after a minute in the main menu: the record is the same as the README's early play
 		PlayLevel(1, null, 60f);
@@ -167,7 +167,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G5_a_charger_in_a_node_of_the_other_shape_loses_and_the_level_restarts()
+	public void a_charger_in_a_node_of_the_other_shape_loses_and_the_level_restarts()
 	{
 		PlayLevel(4);
 		Game.DragWorld(60, 50, 95, 85);
@@ -182,7 +182,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G5_a_predator_touching_a_charger_loses_and_a_level_left_then_stays_left()
+	public void a_predator_touching_a_charger_loses_and_a_level_left_then_stays_left()
 	{
 		PlayLevel(8);
 		Game.DragWorld(60, 30, 90, 80);
@@ -198,7 +198,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G6_teleport_clamp_and_polymorph_nodes_act_on_the_charger()
+	public void teleport_clamp_and_polymorph_nodes_act_on_the_charger()
 	{
 		PlayLevel(5);
 		Game.TapWorld(60, 30, 0.1f);
@@ -220,7 +220,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G7_predators_that_meet_bump_and_turn_back()
+	public void predators_that_meet_bump_and_turn_back()
 	{
 		Level track = new Level { maxDistance = 100 };
 		track.nodes.AddRange(new[] { Circle(20, 50), Circle(130, 50) });
@@ -245,7 +245,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G8_two_fingers_zoom_and_one_finger_pans_inside_the_level()
+	public void two_fingers_zoom_and_one_finger_pans_inside_the_level()
 	{
 		PlayLevel(1);
 		Player.FingerDown(0, new Vector2(400, 120));
@@ -271,7 +271,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G9_the_hint_shows_after_its_delay_and_fades_when_the_player_acts()
+	public void the_hint_shows_after_its_delay_and_fades_when_the_player_acts()
 	{
 		PlayLevel(1);
 		Assert.False(Game.Shows("Drag from one node to another to connect them."));
@@ -282,7 +282,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void G10_the_game_menu_restarts_the_level_and_returns_to_the_level_selector()
+	public void the_game_menu_restarts_the_level_and_returns_to_the_level_selector()
 	{
 		PlayLevel(1);
 		Game.DragWorld(60, 50, 120, 50, 0.1f);
