@@ -31,7 +31,7 @@ public class TouchManager : MonoBehaviour
 	private LevelEditorUI.EditorTool placingTool;
 	private LevelEditorUI.EditorTool selectedItem;
 	private bool touchDownOnDragableObject;
-	private Vector2 baseSelctedItemPosition;
+	private Vector2 baseSelectedItemPosition;
 	private bool selectedItemDislodged = false;
 	private Node placingNode;
 	private ChargeNode placingChargeNode;
