@@ -140,6 +140,23 @@ public class EditorTests
 		Game.Tap(533, 600);
 		Game.TapWorld(90, 80);
 		Assert.Equal(NodeAt(90, 80), ((TeleportNode)NodeAt(30, 80)).GetTeleportNode());
+		Deselect();
+
+		// a direction chosen while the arrow still turns to the one before is where the arrow ends
+		Place(LevelEditorUI.EditorTool.Node, 30, 20);
+		ChooseTool(LevelEditorUI.EditorTool.NodeConnection);
+		Game.DragWorld(30, 50, 30, 80);
+		Deselect();
+		ChooseTool(LevelEditorUI.EditorTool.NodeConnection);
+		Game.DragWorld(30, 50, 30, 20);
+		Deselect();
+		Game.TapWorld(30, 50);
+		Game.Tap(245, 600, 0.1f);
+		Game.TapWorld(30, 80, 0.1f);
+		Game.Tap(245, 600, 0.1f);
+		Game.TapWorld(30, 20, 3f);
+		Assert.Equal(NodeAt(30, 20), charger.GetInitialTargetNode());
+		Assert.Equal(180f, charger.transform.Find("Direction Arrow Normalizer/Direction Arrow Axis").eulerAngles.y, 1);
 		Game.NoErrors();
 	}
 
@@ -161,6 +178,11 @@ public class EditorTests
 		Game.Tap(705, 200);
 		Player.FinishKeyboard("Connect them all");
 		Player.Step(1f);
+		// symbols outside the listed punctuation are refused
+		Game.Tap(705, 200);
+		Player.FinishKeyboard("<b>50%</b>");
+		Player.Step(3.5f);
+		Assert.Equal("Connect them all", LevelEditorUI.levelEditorHintText);
 		Game.Tap(846, 120);
 		Game.Tap(846, 280);
 		Game.Tap(846, 360);
@@ -242,6 +264,10 @@ public class EditorTests
 		Game.TapText("Delete");
 		Assert.False(LevelReaderAndWriter.CheckIfLevelExists("First"));
 		Assert.True(LevelReaderAndWriter.CheckIfLevelExists("Second"));
+		// a level file that is no XML fails to load, and is not held open
+		System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "Broken.xml"), "<Level");
+		Assert.ThrowsAny<System.InvalidOperationException>(() => LevelReaderAndWriter.ReadLevelFromFile("Broken"));
+		Assert.DoesNotContain(System.IO.Directory.GetFiles("/proc/self/fd"), fd => (new System.IO.FileInfo(fd).LinkTarget ?? "").EndsWith("Broken.xml"));
 		Game.NoErrors();
 	}
 
@@ -275,7 +301,8 @@ public class EditorTests
 		Assert.True(moved.x > 30);
 
 		Game.Tap(GEAR, GEAR, 3f);
-		Game.TapText("Restart");
+		// the pressed button keeps its label shown
+		Game.TapText("Restart", 1f, () => Assert.True(Game.Shows("Restart")));
 		Player.Step(1.5f);
 		Assert.True(ChargerManager.GetAllChargers_List().Single().GetPosition_Vector2().x < moved.x);
 		for (int i = 0; i < 20 && LevelEditorUI.IsPlaytesting(); i++) Player.Step(1f);

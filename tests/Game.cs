@@ -27,10 +27,11 @@ public static class Game
 
 	static Vector2 Pixel(float x, float y) { return new Vector2(x, UnityEngine.Screen.height - y); }
 
-	public static void Tap(float x, float y, float wait = 1f)
+	public static void Tap(float x, float y, float wait = 1f, System.Action whileDown = null)
 	{
 		Player.FingerDown(0, Pixel(x, y));
 		Player.Frame();
+		if (whileDown != null) whileDown();
 		Player.FingerUp(0);
 		Player.Frame();
 		Player.Step(wait);
@@ -60,12 +61,12 @@ public static class Game
 	}
 
 	// taps the middle of the text shown on screen, as a player reads and taps it
-	public static void TapText(string text, float wait = 1f)
+	public static void TapText(string text, float wait = 1f, System.Action whileDown = null)
 	{
 		string line = ScreenText.UILines().Last(l => l.Contains("\"" + text + "\""));
 		var match = System.Text.RegularExpressions.Regex.Match(line, @"at (-?[0-9]+),(-?[0-9]+) size ([0-9]+)x([0-9]+)");
 		float[] n = Enumerable.Range(1, 4).Select(i => float.Parse(match.Groups[i].Value)).ToArray();
-		Tap(n[0] + n[2] / 2, n[1] + n[3] / 2, wait);
+		Tap(n[0] + n[2] / 2, n[1] + n[3] / 2, wait, whileDown);
 	}
 
 	public static bool Shows(string text) { return ScreenText.UILines().Any(l => l.Contains("\"" + text + "\"")); }

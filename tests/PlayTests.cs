@@ -173,6 +173,10 @@ public class PlayTests
 		Game.DragWorld(60, 50, 95, 85);
 		for (int i = 0; i < 20 && GameTracker.GetGameIsActive(); i++) Player.Step(0.5f);
 		Assert.True(Game.Shows("Squares and Circles don't mix well."));
+		// a second focus while the first runs goes all the way to its own position
+		CameraScript.FocusOnPosition(new Vector2(40, 30));
+		Player.Step(1.2f);
+		Assert.Equal(40f, Camera.main.transform.position.x, 3);
 		Player.Step(4f);
 		Assert.True(GameTracker.GetGameIsActive());
 		BackgroundFollowsTheCamera();

@@ -20,7 +20,7 @@ public class ConnectionDistanceUI : MonoBehaviour {
 
         textFont = new UIText(UI.GetToolkitWithName("In Game Toolkit"), "Arial", "Arial.png");
 	
-		float standardizedHeight = textFont.sizeForText(connectionDistanceText + "0/100", 1f).y;
+		float standardizedHeight = textFont.sizeForText(CONNECTION_DISTANCE_PREPEND + "0/100", 1f).y;
 		float desiredHeight = Camera.main.pixelHeight / 24;
 		
 		connectionDistanceText = textFont.addTextInstance(CONNECTION_DISTANCE_PREPEND + "0/100", 0, 0, desiredHeight / standardizedHeight);

@@ -570,6 +570,10 @@ public class LevelSelectorUI : MonoBehaviour
                 page += 1;
                 level = 0;
             }
+            else
+            {
+                return false;
+            }
 
             if(instance.levelUnlocked[page, level] == LevelLock.Unlocked)
             {

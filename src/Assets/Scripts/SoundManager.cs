@@ -29,6 +29,11 @@ public static class SoundManager
 	public static AudioClip nodeAbsorbingChargeClip;
 	public static AudioClip collectChargeClip;
 
+	//the clips are loaded before the first one is read, so that the first sound plays too
+	static SoundManager()
+	{
+		LoadSounds();
+	}
 
 
 	public static GameObject PlayRandomSound(AudioClip[] clips, Vector3 sourcePosition)

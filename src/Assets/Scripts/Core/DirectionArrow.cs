@@ -12,6 +12,8 @@ public class DirectionArrow : MonoBehaviour
 	
 	private bool fadedIn = true;
 	
+	private int rotationNumber;
+	
 	private void Awake()
 	{
 		colorizer = transform.Find( "Direction Arrow" ).GetComponent<VertColorizer>();
@@ -108,7 +110,9 @@ public class DirectionArrow : MonoBehaviour
 		float duration = angleDifference / (180f * rate);
 		
 		float curPos = 0;
-		while (curTime < duration) {
+		// the latest rotation stops the ones before it
+		int myRotationNumber = ++rotationNumber;
+		while (curTime < duration && myRotationNumber == rotationNumber) {
 			curTime = Mathf.Min( curTime + Time.fixedDeltaTime, duration );
 			curPos = Easing.Exponential.easeInOut( curTime / duration );
 			

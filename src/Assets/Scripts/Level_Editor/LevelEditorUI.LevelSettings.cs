@@ -147,7 +147,7 @@ public partial class LevelEditorUI : MonoBehaviour {
 			yield return new WaitForFixedUpdate();
 		}
 		
-		if(!UIText.CheckStringContents_Regex(keyboard.text, @"^[a-zA-Z0-9_ -\?!.',;:]+$")) // No invalid special characters | regex
+		if(!UIText.CheckStringContents_Regex(keyboard.text, @"^[a-zA-Z0-9_ \-\?!.',;:]+$")) // No invalid special characters | regex
 		{
 			ToastUI.AddToast("Invalid Hint Text. Please only use alpha-numeric characters and the following punctuation\n?.!;:", "invalid file name", 3f, ToastUI.ToastPosition.Left, ToastUI.ToastImpact.Normal);
 		}

@@ -229,7 +229,7 @@ public partial class LevelEditorUI : MonoBehaviour
         }
         options_PlaytestRestartButton.SetCenterColor( Color.black );
         options_PlaytestRestartButtonIcon.color = Color.white;
-        options_PlaytestRestartButtonName.setColorForAllLetters( new Color(1.0f, 1.0f, 1.0f, options_SaveLevelButtonName.color.a) );
+        options_PlaytestRestartButtonName.setColorForAllLetters( new Color(1.0f, 1.0f, 1.0f, options_PlaytestRestartButtonName.color.a) );
 
         SoundManager.PlayDumbSound(SoundManager.doubleClickDownClip);
     }
@@ -241,7 +241,7 @@ public partial class LevelEditorUI : MonoBehaviour
         }
         options_PlaytestRestartButton.SetCenterColor( Color.white );
         options_PlaytestRestartButtonIcon.color = Color.black;
-        options_PlaytestRestartButtonName.setColorForAllLetters( new Color(0.0f, 0.0f, 0.0f, options_SaveLevelButtonName.color.a) );
+        options_PlaytestRestartButtonName.setColorForAllLetters( new Color(0.0f, 0.0f, 0.0f, options_PlaytestRestartButtonName.color.a) );
 
         SoundManager.PlayDumbSound(SoundManager.doubleClickUpClip);
 

@@ -45,8 +45,10 @@ public static class LevelReaderAndWriter{
         XmlReaderSettings readerSettings = new XmlReaderSettings();
         readerSettings.DtdProcessing = DtdProcessing.Ignore;
         readerSettings.XmlResolver = null;
-		Level level = serializer.Deserialize(XmlReader.Create(readStream, readerSettings)) as Level;
-		readStream.Close();
+		Level level;
+		using (readStream)
+		using (XmlReader reader = XmlReader.Create(readStream, readerSettings))
+			level = serializer.Deserialize(reader) as Level;
 
         PlayerPrefs.SetString("Last Accessed File", fileName);
 

@@ -20,6 +20,7 @@ public class CameraScript : MonoBehaviour {
     public static float widthBezzelPixels;
 
     private static bool focusing = false;
+    private static int focusNumber;
     private Vector2 lastFinger1Pos;
     private Vector2 currentFinger1Pos;
     private Vector2 lastFinger2Pos;
@@ -234,8 +235,10 @@ public class CameraScript : MonoBehaviour {
         }
     }
 
+    // the latest focus stops the ones before it
     private IEnumerator InternalFocusOnPosition(Vector2 focusPosition) {
         focusing = true;
+        int myFocusNumber = ++focusNumber;
 
         Vector3 basePosition = transform.position;
         Vector3 targetPosition = new Vector3(focusPosition.x, transform.position.y, focusPosition.y);
@@ -254,7 +257,7 @@ public class CameraScript : MonoBehaviour {
             PositionBackgroundCamera();
 
             yield return new WaitForFixedUpdate();
-            if (!focusing) {
+            if (!focusing || myFocusNumber != focusNumber) {
                 yield break;
             }
 

@@ -101,7 +101,7 @@ public class FloatingTextAnimator : MonoBehaviour {
             if (sizeAnimationTime >= sizeAnimationDuration) {
                 sizeAnimationTime = sizeAnimationDuration;
                 animateSize = false;
-                textSize = endingSize;
+                textSize = sizeEase == AnimationEase.Bounce ? startingSize : endingSize;
             }
 
             float timeVar = 0f;
